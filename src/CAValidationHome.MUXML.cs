@@ -15,6 +15,23 @@ namespace CancerCDAValidationTool
         /// </summary>
         public void validateMU2Xml(String xml, String xmlFileName, String ReportsPath = "")
         {
+            validateMUXml(xml, xmlFileName, ReportsPath, "2");
+        }
+
+        /// <summary>
+        /// Validate XML against its CDA template, with the rows of CDAMAP_MU3
+        /// </summary>
+        public void validateMU3Xml(String xml, String xmlFileName, String ReportsPath = "")
+        {
+            validateMUXml(xml, xmlFileName, ReportsPath, "3");
+        }
+
+        /// <summary>
+        /// The validation of both generations: muVersion ("2" or "3") chooses the CDAMAP table,
+        /// the report names (_MU2, _MU3) and the MUVersion of the grid row.
+        /// </summary>
+        private void validateMUXml(String xml, String xmlFileName, String ReportsPath, String muVersion)
+        {
             if (ReportsPath != "")
                 _reportFolder = ReportsPath;
 
@@ -68,7 +85,7 @@ namespace CancerCDAValidationTool
             dtErrorLevels.Columns.Add("Warning", typeof(int));
             dtErrorLevels.Columns.Add("Info", typeof(int));
 
-            alXPath = GetXPathsFromDB();
+            alXPath = muVersion == "3" ? GetXPathsFromDB_mu3() : GetXPathsFromDB();
             _dsValidation = new ValidationTable();
 
             DataRow drGrid = null;
@@ -84,7 +101,7 @@ namespace CancerCDAValidationTool
             if (xmlFileName != "")
                 xmlFileNameWithOutPath = xmlFileName.Substring(xmlFileName.LastIndexOf('\\') + 1);
 
-            xmlFileNameWithOutPath = Path.GetFileNameWithoutExtension(xmlFileNameWithOutPath) + "_MU2" + Path.GetExtension(xmlFileNameWithOutPath);
+            xmlFileNameWithOutPath = Path.GetFileNameWithoutExtension(xmlFileNameWithOutPath) + "_MU" + muVersion + Path.GetExtension(xmlFileNameWithOutPath);
 
             dtReport = new DataTable("ErrorReport");
             dtReport.Columns.Add("Error Type", typeof(string));
@@ -4853,7 +4870,7 @@ namespace CancerCDAValidationTool
                 drGrid["Number Of Errors"] = countError.ToString();
                 drGrid["Number Of Warnings"] = countWarning.ToString();
                 drGrid["Number Of Info"] = countInfo.ToString();
-                drGrid["MUVersion"] = "2";
+                drGrid["MUVersion"] = muVersion;
                 dtValidationGrid.Rows.Add(drGrid);
                 if (xmlFileName == "")
                 {
@@ -4886,7 +4903,7 @@ namespace CancerCDAValidationTool
                 drGrid["Status"] = EnumValidationStatus.Unprocessed.ToString();
                 drGrid["CDA Document Name"] = xmlFileName;
                 drGrid["Number Of Errors"] = "Not Applicable";
-                drGrid["MUVersion"] = "2";
+                drGrid["MUVersion"] = muVersion;
                 dtValidationGrid.Rows.Add(drGrid);
             }
             MoveFilesToFolders(_reportFolder);

@@ -112,7 +112,7 @@ namespace CancerCDAValidationTool
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                Application.Run(new CDAValidationMain());
+                Application.Run(new CAValidationHome());
             }
         }
 
