@@ -140,9 +140,7 @@ namespace CancerCDAValidationTool
                 foreach (string s in alUnprocessed)
                 {
                     filePath = string.Empty;
-                    // With no backslash in the path, LastIndexOf gives -1, so the whole string is
-                    // used as the name.
-                    fileName = s.Substring(s.LastIndexOf('\\') + 1);
+                    fileName = System.IO.Path.GetFileName(s);
                     filePath = System.IO.Path.Combine(_folderNonProcessed, fileName);
                     System.IO.File.Copy(s, filePath, true);
                 }
@@ -151,7 +149,7 @@ namespace CancerCDAValidationTool
                 {
                     filePath = string.Empty;
                     fileName = string.Empty;
-                    fileName = s.Substring(s.LastIndexOf('\\') + 1);
+                    fileName = System.IO.Path.GetFileName(s);
                     filePath = System.IO.Path.Combine(_folderErrors, fileName);
                     // The copy comes first, so the original is only deleted once its copy exists.
                     System.IO.File.Copy(s, filePath, true);
@@ -179,7 +177,7 @@ namespace CancerCDAValidationTool
                 {
                     filePath = string.Empty;
                     fileName = string.Empty;
-                    fileName = s.Substring(s.LastIndexOf('\\') + 1);
+                    fileName = System.IO.Path.GetFileName(s);
                     filePath = System.IO.Path.Combine(_folderWarnings, fileName);
                     System.IO.File.Copy(s, filePath, true);
 
@@ -202,7 +200,7 @@ namespace CancerCDAValidationTool
                 {
                     filePath = string.Empty;
                     fileName = string.Empty;
-                    fileName = s.Substring(s.LastIndexOf('\\') + 1);
+                    fileName = System.IO.Path.GetFileName(s);
                     filePath = System.IO.Path.Combine(_folderNoErrors, fileName);
                     System.IO.File.Copy(s, filePath, true);
                     if ((s == @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Valid Cancer CDA Message.xml") || (s == @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Cancer CDA Message with Errors.xml"))

@@ -571,6 +571,7 @@ namespace CancerCDAValidationTool
                     int repeats = 0;
                     repeats = _myParser.GetRepeats(dataColumn);
                     dr = dtReport.NewRow();
+                    aErrorMessageParts = cdaObj.ErrorMessage.Split('|');
                     try
                     {
                         if (repeats == 0)
@@ -902,7 +903,7 @@ namespace CancerCDAValidationTool
                             translationXPath = translationXPath + "/translation/@code";
                             translationXPath = _myParser.DecorateXPathWithNameSpace(translationXPath, "urn");
                             attribute = _myParser.GetValue(translationXPath, 1);
-                            if (attribute != "" && attribute.Length > 0)
+                            if (attribute != "" && attribute.Length > 0 && attribute != "*INVALID*")
                             {
                                 dr = dtReport.NewRow();
                                 dr["Data Element"] = cdaObj.Label;
