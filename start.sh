@@ -8,9 +8,15 @@ set -e
 here=$(cd "$(dirname "$0")" && pwd)
 exe="$here/src/bin/Debug/net48/CancerCDAValidationTool.exe"
 [ -f "$exe" ] || dotnet build "$here/src" -v q -nologo
-samples="$here/run/C:\\RegPlus\\CDAValidationPlus\\IMPORTS\\Samples"
-mkdir -p "$samples"
-cp "$here"/IMPORTS/Samples/*.xml "$samples/"
+root="$here/run/C:/RegPlus/CDAValidationPlus"
+mkdir -p "$root/IMPORTS/Samples"
+cp "$here"/IMPORTS/Samples/*.xml "$root/IMPORTS/Samples/"
+# Mono maps backslashes when it opens a file (MONO_IOMAP) but not when it lists or makes a folder:
+# each folder is also reachable under its literal Windows name.
+for folder in IMPORTS/Samples Reports/Errors Reports/Success Reports/Warning_Info_Only Reports/Unprocessed_Files; do
+    mkdir -p "$root/$folder"
+    ln -sfn "$root/$folder" "$here/run/C:\\RegPlus\\CDAValidationPlus\\${folder//\//\\}"
+done
 cd "$here/run"
 export MONO_IOMAP=all
 if [ -n "$DISPLAY" ]; then

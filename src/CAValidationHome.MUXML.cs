@@ -76,7 +76,6 @@ namespace CancerCDAValidationTool
             countMissing = countIV = countNF = countPhone = countSSN = countOID = countDate = countTotal = 0;
             countCR = countCritical = countError = countWarning = countInfo = 0;
 
-            dtErrorLevels.Rows.Clear();
             dtErrorLevels = new DataTable("ErrorSummaryWithLevels");
             dtErrorLevels.Columns.Add("Error Type", typeof(string));
             dtErrorLevels.Columns.Add("Total", typeof(int));

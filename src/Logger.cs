@@ -10,6 +10,7 @@ namespace CancerCDAValidationTool
     {
         public static void Write(string path, string message)
         {
+            path = path.Replace('\\', Path.DirectorySeparatorChar);
             Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.AppendAllText(path, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + message + Environment.NewLine);
         }

@@ -27,8 +27,9 @@ namespace Stimulsoft.Report
             foreach (DataTable table in _tables)
             {
                 layout.RowStyles.Add(new RowStyle(SizeType.Percent, 100F / _tables.Count));
-                DataGridView grid = new DataGridView { Name = table.TableName, Dock = DockStyle.Fill, ReadOnly = true, DataSource = table };
+                DataGridView grid = new DataGridView { Name = table.TableName, Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
                 grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+                grid.DataSource = table;
                 layout.Controls.Add(grid);
             }
             viewer.Controls.Add(layout);
