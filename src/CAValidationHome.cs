@@ -226,7 +226,7 @@ namespace CancerCDAValidationTool
                         }    
 
                         //save the path to the default settings . When reopend , the default folder opened is same as saved.
-                        Properties.Settings.Default.btnFilePath = openFileDialog1.FileName;
+                        Properties.Settings.Default.btnFilePath = Path.GetDirectoryName(openFileDialog1.FileName);
 
                         btnRawMessage.Visible = false;
                         btnValidate.Enabled = true;
