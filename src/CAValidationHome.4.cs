@@ -154,9 +154,9 @@ namespace CancerCDAValidationTool
                     // The copy comes first, so the original is only deleted once its copy exists.
                     System.IO.File.Copy(s, filePath, true);
 
-                    // The match on the example paths is exact and case-sensitive, so only these
-                    // two paths escape deletion.
-                    if ((s == @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Valid Cancer CDA Message.xml") || (s == @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Cancer CDA Message with Errors.xml"))
+                    // The match on the example paths ignores case, as Windows paths do, so only
+                    // these two paths escape deletion.
+                    if (string.Equals(s, @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Valid Cancer CDA Message.xml", StringComparison.OrdinalIgnoreCase) || string.Equals(s, @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Cancer CDA Message with Errors.xml", StringComparison.OrdinalIgnoreCase))
                     {
                         //do not delete the example files, if users select Copy and paste the example files
                     }
@@ -181,7 +181,7 @@ namespace CancerCDAValidationTool
                     filePath = System.IO.Path.Combine(_folderWarnings, fileName);
                     System.IO.File.Copy(s, filePath, true);
 
-                    if ((s == @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Valid Cancer CDA Message.xml") || (s == @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Cancer CDA Message with Errors.xml"))
+                    if (string.Equals(s, @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Valid Cancer CDA Message.xml", StringComparison.OrdinalIgnoreCase) || string.Equals(s, @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Cancer CDA Message with Errors.xml", StringComparison.OrdinalIgnoreCase))
                     {
                         //do not delete the example files, if users select Copy and paste the example files
                     }
@@ -203,7 +203,7 @@ namespace CancerCDAValidationTool
                     fileName = System.IO.Path.GetFileName(s);
                     filePath = System.IO.Path.Combine(_folderNoErrors, fileName);
                     System.IO.File.Copy(s, filePath, true);
-                    if ((s == @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Valid Cancer CDA Message.xml") || (s == @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Cancer CDA Message with Errors.xml"))
+                    if (string.Equals(s, @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Valid Cancer CDA Message.xml", StringComparison.OrdinalIgnoreCase) || string.Equals(s, @"C:\RegPlus\CDAValidationPlus\IMPORTS\Example Cancer CDA Message with Errors.xml", StringComparison.OrdinalIgnoreCase))
                     {
                         //do not delete the example files, if users select Copy and paste the example files
                     }

@@ -289,6 +289,7 @@ namespace CancerCDAValidationTool
                 lastIndexParent = 0;
                 htCheckNPIElements = new System.Collections.Hashtable();
                 htCheckNPIElements.Clear();
+                bool isPhysicianNPIFound = false;
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsNFDF)
                 {
                     CDAMapTable item = new CDAMapTable();
@@ -335,6 +336,7 @@ namespace CancerCDAValidationTool
                                 if (item.Label == "Author NPI" || item.Label == "Physician NPI (Encompassing Encounter)" || item.Label == "Physician NPI (Service Event)")
                                 {
                                     htCheckNPIElements.Clear();
+                                    isPhysicianNPIFound = true;
                                 }
                                 Match mat1 = Regex.Match(sValue, regexNPI.ToString());
                                 if (mat1.Success)
@@ -378,13 +380,14 @@ namespace CancerCDAValidationTool
                                         dtRow["Error Message"] = item.Label + " is not present or is structurally incorrect";
                                     }
                                     dtRow["Error Type"] = "Missing required field";
-                                    htCheckNPIElements.Add(item.ID, dtRow);
+                                    htCheckNPIElements[item.ID] = dtRow;
                                 }
                                 else
                                 {
                                     if (item.Label == "Author NPI" || item.Label == "Physician NPI (Encompassing Encounter)" || item.Label == "Physician NPI (Service Event)")
                                     {
                                         htCheckNPIElements.Clear();
+                                        isPhysicianNPIFound = true;
                                     }
 
                                     //Checking Value for NPI Numbers now.
@@ -501,8 +504,8 @@ namespace CancerCDAValidationTool
                     }
                 }
 
-                //if reach here with htCheckNPIElements not empty then give NPI missing error
-                if (htCheckNPIElements.Count > 0)
+                //if reach here with htCheckNPIElements not empty and no physician NPI seen then give NPI missing error
+                if (htCheckNPIElements.Count > 0 && isPhysicianNPIFound == false)
                 {
                     dtRow = dtVErrors.NewRow();
                     dtRow["Data Element"] = "Author NPI or Physician NPI (Encompassing Encounter) or Physician NPI (Service Event)";
@@ -549,6 +552,7 @@ namespace CancerCDAValidationTool
                             for (int k = 1; k <= cntValue; k++)
                             {
                                 sValue = _myParser.GetValue(decXPath, k);
+                                dtRow = dtVErrors.NewRow();
                                 if (item.ErrorMessage.IndexOf('|') != -1)
                                 {
                                     aPath7 = item.ErrorMessage.Split('|');
@@ -579,11 +583,41 @@ namespace CancerCDAValidationTool
                                     dtVErrors.Rows.Add(dtRow);
                                     countMissing++;
                                 }
+                                else if (Regex.IsMatch(sValue, patternPhone) == false)
+                                {
+                                    dtRow["Data Element"] = item.Label;
+                                    dtRow["XPath"] = item.XPATH;
+                                    dtRow["Error Message"] = aPath7[1];
+                                    dtRow["Error Type"] = "Telephone number formatting";
+                                    dtVErrors.Rows.Add(dtRow);
+                                    countPhone++;
+                                }
                             }
                         }
                     }
                     catch (Exception exc)
                     {
+                    }
+                }
+
+                foreach (System.Collections.DictionaryEntry entry in htTelephoneElements)
+                {
+                    CDAMapTable item = (CDAMapTable)entry.Value;
+                    decXPath = _myParser.DecorateXPathWithNameSpace(item.XPATH, "urn");
+                    int cntValue = _myParser.GetRepeats(decXPath);
+                    for (int k = 1; k <= cntValue; k++)
+                    {
+                        sValue = _myParser.GetValue(decXPath, k);
+                        if (Regex.IsMatch(sValue, patternPhone) == false)
+                        {
+                            dtRow = dtVErrors.NewRow();
+                            dtRow["Data Element"] = item.Label;
+                            dtRow["XPath"] = item.XPATH;
+                            dtRow["Error Message"] = item.ErrorMessage;
+                            dtRow["Error Type"] = "Telephone number formatting";
+                            dtVErrors.Rows.Add(dtRow);
+                            countPhone++;
+                        }
                     }
                 }
 
@@ -788,7 +822,7 @@ namespace CancerCDAValidationTool
                             parentXPath += "/translation/@code";
                             parentXPath = _myParser.DecorateXPathWithNameSpace(parentXPath, "urn");
                             nullValue = _myParser.GetValue(parentXPath, 1);
-                            if (nullValue != "" && nullValue.Length > 0)
+                            if (nullValue != "" && nullValue.Length > 0 && nullValue != "*INVALID*")
                             {
                                 hasTranslation = true;
                                 dtRow = dtVErrors.NewRow();
@@ -1483,7 +1517,8 @@ namespace CancerCDAValidationTool
                                     {
                                         codeSystem = _myParser.GetValue(decXPath, k);
                                         codeSystem = codeSystem.Trim();
-                                        if (codeSystem != "" && aCodes[k - 1].ToString() != "*INVALID" && !aCodes[k - 1].Contains("_NF"))
+                                        isCodeSystemFound = false;
+                                        if (codeSystem != "" && aCodes[k - 1].ToString() != "*INVALID*" && !aCodes[k - 1].Contains("_NF"))
                                         {
                                             if (item.ID == "381" || item.ID == "311")
                                             {
@@ -1764,6 +1799,7 @@ namespace CancerCDAValidationTool
                                                                         dtCodeRow["XPath"] = item.XPATH.Substring(0, item.XPATH.Length - 6);
                                                                         dtVErrors.Rows.Add(dtCodeRow);
                                                                         countIV++;
+                                                                        break;
                                                                     }
                                                                 }
                                                                 else
@@ -1774,6 +1810,7 @@ namespace CancerCDAValidationTool
                                                                     dtCodeRow["XPath"] = item.XPATH.Substring(0, item.XPATH.Length - 6);
                                                                     dtVErrors.Rows.Add(dtCodeRow);
                                                                     countIV++;
+                                                                    break;
                                                                 }
                                                             }
                                                         }
@@ -2045,6 +2082,7 @@ namespace CancerCDAValidationTool
                                 sValue = _myParser.GetValue(decXPath, k);
                                 codeSystem = sValue;
                                 aValidSets = null;
+                                isCodeSystemFound = false;
                                 if (sValue != "*INVALID*" && sValue != "")
                                 {
                                     if (item.ValidValues != "" && item.ValidValues.Length > 0)
@@ -2114,7 +2152,7 @@ namespace CancerCDAValidationTool
                                 sValue = _myParser.GetValue(decXPath, j);
                                 if (sValue != "*INVALID*")
                                 {
-                                    if (sValue.Length > 1)
+                                    if (sValue.Length > 0)
                                     {
                                         if (item.ValidValues.Length > 0)
                                         {
@@ -2123,6 +2161,7 @@ namespace CancerCDAValidationTool
                                             bValue = CheckValueInDB(aValid, sValue);
                                             if (bValue == false)
                                             {
+                                                dtRow = dtVErrors.NewRow();
                                                 dtRow["Data Element"] = item.Label;
                                                 dtRow["XPath"] = item.XPATH;
                                                 if (item.ErrorMessage.IndexOf('|') != -1)

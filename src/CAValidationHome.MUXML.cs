@@ -342,7 +342,7 @@ namespace CancerCDAValidationTool
 
                                     if ((xpathCDA.Label == "Author NPI") || (xpathCDA.Label == "Physician NPI (Encompassing Encounter)") || (xpathCDA.Label == "Physician NPI (Service Event)"))
                                     {
-                                        htLocalNPI.Add(xpathCDA.ID, dr);
+                                        htLocalNPI[xpathCDA.ID] = dr;
                                     }
                                 }
                                 else
@@ -364,7 +364,7 @@ namespace CancerCDAValidationTool
 
                                         if ((xpathCDA.Label == "Author NPI") || (xpathCDA.Label == "Physician NPI (Encompassing Encounter)") || (xpathCDA.Label == "Physician NPI (Service Event)"))
                                         {
-                                            htLocalNPI.Add(xpathCDA.ID, dr);
+                                            htLocalNPI[xpathCDA.ID] = dr;
                                         }
                                         else
                                         {
@@ -593,6 +593,7 @@ namespace CancerCDAValidationTool
                             for (int i = 1; i <= repeats; i++)
                             {
                                 dataCol = _myParser.GetValue(dataColumn, i);
+                                dr = dtReport.NewRow();
                                 if (cdaObj.ErrorMessage.IndexOf('|') != -1)
                                 {
                                     aErrorMessageParts = cdaObj.ErrorMessage.Split('|');
@@ -628,12 +629,46 @@ namespace CancerCDAValidationTool
                                     dtReport.Rows.Add(dr);
                                     countMissing++;
                                 }
+                                else if (!Regex.IsMatch(dataCol, patternPhone))
+                                {
+                                    dr["Data Element"] = cdaObj.Label;
+                                    dr["XPath"] = cdaObj.XPATH;
+                                    dr["Error Message"] = aErrorMessageParts[1];
+                                    dr["Error Type"] = "Telephone number formatting";
+                                    dr["Error Level"] = cdaObj.ErrorLevel;
+                                    AddErrorLevelCount(dr["Error Type"].ToString(), dr["Error Level"].ToString());
+                                    dtReport.Rows.Add(dr);
+                                    countPhone++;
+                                }
                             }
                         }
                     }
                     catch (Exception)
                     {
 
+                    }
+                }
+
+                foreach (DictionaryEntry dictEntry in htErrorPhone)
+                {
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    dataColumn = _myParser.DecorateXPathWithNameSpace(cdaObj.XPATH, "urn");
+                    int repeats = _myParser.GetRepeats(dataColumn);
+                    for (int i = 1; i <= repeats; i++)
+                    {
+                        dataCol = _myParser.GetValue(dataColumn, i);
+                        if (!Regex.IsMatch(dataCol, patternPhone))
+                        {
+                            dr = dtReport.NewRow();
+                            dr["Data Element"] = cdaObj.Label;
+                            dr["XPath"] = cdaObj.XPATH;
+                            dr["Error Message"] = cdaObj.ErrorMessage;
+                            dr["Error Type"] = "Telephone number formatting";
+                            dr["Error Level"] = cdaObj.ErrorLevel;
+                            AddErrorLevelCount(dr["Error Type"].ToString(), dr["Error Level"].ToString());
+                            dtReport.Rows.Add(dr);
+                            countPhone++;
+                        }
                     }
                 }
 
@@ -4263,6 +4298,7 @@ namespace CancerCDAValidationTool
                                                                         drCode["XPath"] = cdaObj.XPATH.Substring(0, cdaObj.XPATH.Length - 6);
                                                                         dtReport.Rows.Add(drCode);
                                                                         countIV++;
+                                                                        break;
                                                                     }
                                                                 }
                                                                 else
@@ -4275,6 +4311,7 @@ namespace CancerCDAValidationTool
                                                                     drCode["XPath"] = cdaObj.XPATH.Substring(0, cdaObj.XPATH.Length - 6);
                                                                     dtReport.Rows.Add(drCode);
                                                                     countIV++;
+                                                                    break;
                                                                 }
                                                             }
                                                         }
@@ -4815,6 +4852,13 @@ namespace CancerCDAValidationTool
                     drSummaryError = dtErrorSummary.NewRow();
                     drSummaryError["ErrorType"] = "Invalid Code System OID";
                     drSummaryError["ErrorCount"] = countOID.ToString();
+                    dtErrorSummary.Rows.Add(drSummaryError);
+                }
+                if (countPhone >= 0)
+                {
+                    drSummaryError = dtErrorSummary.NewRow();
+                    drSummaryError["ErrorType"] = "Telephone number formatting";
+                    drSummaryError["ErrorCount"] = countPhone.ToString();
                     dtErrorSummary.Rows.Add(drSummaryError);
                 }
                 if (countSSN >= 0)

@@ -51,6 +51,8 @@ namespace CancerCDAValidationTool
         ArrayList alProcessedWithWarnings;
         int countMissing = 0, countIV = 0, countNF = 0, countPhone = 0, countNPI = 0, countSSN = 0, countOID = 0, countCR = 0, countDate = 0,
                 countTotal = 0,  countDouble =0, countError =0, countCritical=0, countWarning=0,countInfo =0;
+        // A US telephone number of ten digits, as an HL7 telecom value ("tel:+1(217)555-0101") or plain.
+        private const string patternPhone = @"^(tel:)?(\+?1[-. ]?)?\(?\d{3}\)?[-. ]?\d{3}[-. ]?\d{4}$";
         DataSet dsExcelSource = null;
 
         private System.Windows.Forms.ProgressBar pBar1;

@@ -29,9 +29,9 @@ namespace CancerCDAValidationTool
             {
                 // Only the text after the first '=' is kept; an argument without '=' or fewer than
                 // three arguments throw here, outside any catch.
-                string command = args[0].Split('=')[1];
-                string import = args[1].Split('=')[1];
-                string reportsPath = args[2].Split('=')[1];
+                string command = args[0].Split(new[] { '=' }, 2)[1];
+                string import = args[1].Split(new[] { '=' }, 2)[1];
+                string reportsPath = args[2].Split(new[] { '=' }, 2)[1];
 
                 if (!Directory.Exists(reportsPath))
                 {
@@ -42,14 +42,23 @@ namespace CancerCDAValidationTool
                     Program.FreeConsole();
                     return;
                 }
-                // An import ending in "xml" counts as a single file, so "report.xml" goes here and
-                // any other path is taken as a folder.
-                if (import.Substring(import.Length - 3).ToLower() == "xml")   //Validate Single File
+                // An import with the extension ".xml" counts as a single file, so "report.xml" goes
+                // here and any other path is taken as a folder.
+                if (Path.GetExtension(import).ToLower() == ".xml")   //Validate Single File
                 {
                     AttachConsole(-1);
                     Console.WriteLine("Processing file: " + import);
-                    validate(import, reportsPath);
-                    Console.WriteLine("Processed file: " + import);
+                    try
+                    {
+                        validate(import, reportsPath);
+                        Console.WriteLine("Processed file: " + import);
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine("Error processing file: " + import + ", message =" + ex.Message);
+                        string logPath = Path.GetDirectoryName(Application.ExecutablePath) + @"\Log\Error.log";
+                        Logger.Write(logPath, "Error processing file: " + import + ", message =" + ex.Message);
+                    }
 
                     // Sends Enter so the prompt of the parent console is shown again after output
                     // ends.

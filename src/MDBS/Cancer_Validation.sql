@@ -27,7 +27,7 @@ INSERT INTO CDAMAP_MU2 VALUES
     'Missing required field|Invalid Value|Null Flavor', 'Error|Warning|Info', '', '', 'Social History'),
 -- Dates
 (10, 'ClinicalDocument/recordTarget/patientRole/patient/birthTime/@value', 'Date of Birth', '',
-    'Date of Birth is missing|A null flavor is not expected for the required data element [Data Element Name]',
+    'Date of Birth is missing|A null flavor is not expected for the required data element [Data Element Name]|Date of Birth is formatted incorrectly',
     'Critical: Missing required field|Null Flavor|Date formatting', 'Critical|Error|Warning', '', '', 'Header'),
 (11, 'ClinicalDocument/effectiveTime/@value', 'Document Date', '', 'Document Date is missing|Document Date is formatted incorrectly',
     'Missing required field|Date formatting', 'Error|Warning', '', '', 'Header'),

@@ -123,7 +123,7 @@ namespace CancerCDAValidationTool.Tests
         }
 
         [Fact]
-        public void MissingTelephonesAreReported()
+        public void MissingAndMalformedTelephonesAreReported()
         {
             List<string> findings = Findings(Validate(Edit(Valid,
                 "      <telecom use=\"HP\" value=\"tel:+1(217)555-0101\"/>\n", "",
@@ -135,6 +135,17 @@ namespace CancerCDAValidationTool.Tests
             Assert.Contains("Missing required field|Reporting Organization Telephone Use (Custodian)|Reporting Organization Telephone Use (Custodian) is not present|Info", findings);
             Assert.Contains("Missing required field|Author Telephone|Author Telephone is not present|Warning", findings);
             Assert.Equal(4, findings.Count);
+
+            string homePhone = "<telecom use=\"HP\" value=\"tel:+1(217)555-0101\"/>";
+            Assert.Equal(new[] { "Missing required field|Patient Home Telephone|Patient Home Telephone is not present|Warning",
+                "Missing required field|Patient Home Telephone|Patient Home Telephone is not present|Warning" },
+                Findings(Validate(Edit(Valid, homePhone, "<telecom use=\"HP\" value=\"\"/><telecom use=\"HP\" value=\"\"/>"))));
+
+            DataSet report = Validate(Edit(Valid, homePhone, "<telecom use=\"HP\" value=\"555-0101\"/>", "value=\"tel:+1(217)555-0160\"", "value=\"tel:extension 12\""));
+            Assert.Equal(new[] { "Telephone number formatting|Patient Home Telephone|Patient Home Telephone is formatted incorrectly|Warning",
+                "Telephone number formatting|Physician Telephone (Encompassing Encounter)|Physician Telephone (Encompassing Encounter) is formatted incorrectly|Warning" },
+                Findings(report));
+            Assert.Equal("2", report.Tables["ErrorSummary"].Select("ErrorType = 'Telephone number formatting'").Single()["ErrorCount"]);
         }
 
         [Fact]
@@ -172,7 +183,7 @@ namespace CancerCDAValidationTool.Tests
             Assert.Equal("Errors", folder);
             DataRow missing = report.Tables["ErrorSummaryWithLevels"].Select("[Error Type] = 'Missing required field'").Single();
             Assert.Equal(new object[] { "4", "1", "1", "1", "1" }, missing.ItemArray.Skip(1).ToArray());
-            Assert.Equal("20", report.Tables["ErrorSummary"].Select("ErrorType = 'Total Errors'").Single()["ErrorCount"]);
+            Assert.Equal("21", report.Tables["ErrorSummary"].Select("ErrorType = 'Total Errors'").Single()["ErrorCount"]);
 
             Validate(Edit(Valid, "<confidentialityCode code=\"N\"", "<confidentialityCode code=\"X\""), out folder);
             Assert.Equal("Warning_Info_Only", folder);
@@ -228,7 +239,7 @@ namespace CancerCDAValidationTool.Tests
                 Assert.Equal(new[] { "ErrorSummary", "ErrorReport", "ErrorSummaryWithLevels", "ProviderNameAndNPI" }, sheets.Select(s => s.Name.Value));
                 WorksheetPart errors = (WorksheetPart)workbook.WorkbookPart.GetPartById(sheets[1].Id);
                 List<Row> rows = errors.Worksheet.Descendants<Row>().ToList();
-                Assert.Equal(21, rows.Count);
+                Assert.Equal(22, rows.Count);
                 Assert.Equal(new[] { "Error Type", "Data Element", "Error Message", "Error Level", "XPath" }, rows[0].Elements<Cell>().Select(c => c.InnerText));
                 Assert.Equal("Invalid Code System OID", rows.Skip(1).Select(r => r.Elements<Cell>().First().InnerText).First(t => t.StartsWith("Invalid Code")));
             }

@@ -46,13 +46,13 @@ namespace CancerCDAValidationTool.Tests
             Assert.Equal(3, documents.Rows.Count);
             DataTable grid = (DataTable)documents.DataSource;
             DataRow faulty = grid.Select("[CDA Document Name] LIKE '*with Errors.xml'").Single();
-            Assert.Equal(new object[] { "Processed", "20", "1", "8", "7", "4", "2" }, faulty.ItemArray.Skip(1).ToArray());
+            Assert.Equal(new object[] { "Processed", "21", "1", "8", "8", "4", "2" }, faulty.ItemArray.Skip(1).ToArray());
             Assert.Equal("3", grid.Select("[CDA Document Name] LIKE '*MU3*'").Single()["MUVersion"]);
 
             view.ShowDocument(faulty["CDA Document Name"].ToString());
-            Assert.Equal(20, ((DataTable)Field<DataGridView>(view, "gridErrorReport").DataSource).Rows.Count);
-            Assert.Equal("20", ((DataTable)Field<DataGridView>(view, "gridErrorSummary").DataSource).Select("ErrorType = 'Total Errors'").Single()["ErrorCount"]);
-            Assert.Equal(8, ((DataTable)Field<DataGridView>(view, "gridErrorLevels").DataSource).Rows.Count);
+            Assert.Equal(21, ((DataTable)Field<DataGridView>(view, "gridErrorReport").DataSource).Rows.Count);
+            Assert.Equal("21", ((DataTable)Field<DataGridView>(view, "gridErrorSummary").DataSource).Select("ErrorType = 'Total Errors'").Single()["ErrorCount"]);
+            Assert.Equal(9, ((DataTable)Field<DataGridView>(view, "gridErrorLevels").DataSource).Rows.Count);
             Assert.Equal(7, ((DataTable)Field<DataGridView>(view, "gridProviders").DataSource).Rows.Count);
 
             string reports = Path.Combine(root, "Reports");
@@ -73,8 +73,8 @@ namespace CancerCDAValidationTool.Tests
             Form report = OpenForm<Form>(f => f.Text == "CDA Validation Report");
             DataGridView summary = (DataGridView)report.Controls.Find("ErrorSummary", true).Single();
             DataGridView errors = (DataGridView)report.Controls.Find("ErrorReport", true).Single();
-            Assert.Equal("20", ((DataTable)summary.DataSource).Select("ErrorType = 'Total Errors'").Single()["ErrorCount"]);
-            Assert.Equal(20, ((DataTable)errors.DataSource).Rows.Count);
+            Assert.Equal("21", ((DataTable)summary.DataSource).Select("ErrorType = 'Total Errors'").Single()["ErrorCount"]);
+            Assert.Equal(21, ((DataTable)errors.DataSource).Rows.Count);
         }
 
         [Fact]
