@@ -138,34 +138,5 @@ namespace CancerCDAValidationTool
                 MessageBox.Show("Please select a CDA document to validate");
             }
         }
-
-        private void btnClear_Click(object sender, EventArgs e)
-        {
-            listFiles.Items.Clear();
-            txtMessageDisplayArea.Text = "";
-        }
-
-        private void btnClose_Click(object sender, EventArgs e)
-        {
-            this.Close();
-        }
-
-        /// <summary>
-        /// Shows the text of the document selected in the list in the message area.
-        /// </summary>
-        private void btnRawMessage_Click(object sender, EventArgs e)
-        {
-            if (listFiles.SelectedItem != null)
-            {
-                txtMessageDisplayArea.Text = File.ReadAllText(listFiles.SelectedItem.ToString());
-                listFiles.Visible = false;
-                txtMessageDisplayArea.Visible = true;
-            }
-        }
-
-        private void CAValidationHome_FormClosing(object sender, FormClosingEventArgs e)
-        {
-            Properties.Settings.Default.Save();
-        }
     }
 }
