@@ -2,8 +2,6 @@ using System.Data;
 using System;
 using System.Windows.Forms;
 using System.Linq;
-using DocumentFormat.OpenXml.Spreadsheet;
-using System.Xml.Schema;
 
 namespace CancerCDAValidationTool
 {

@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Data;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 

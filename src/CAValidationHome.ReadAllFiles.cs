@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Forms;
-using System.Data;
 using System.IO;
 using System.Collections.Generic;
-using DocumentFormat.OpenXml;
-using DocumentFormat.OpenXml.Packaging;
-using System.Security.Cryptography;
-using System.Security.Cryptography.X509Certificates;
 
 namespace CancerCDAValidationTool {
     public partial class CAValidationHome : Form {

@@ -1,14 +1,7 @@
 using System;
-using System.ComponentModel;
 using System.Data;
-using System.Drawing;
 using System.Windows.Forms;
-using System.Xml.XPath;
 using System.IO;
-using CancerCDAValidationTool.Properties;
-using System.Collections.Generic;
-using Stimulsoft.Report;
-using System.Runtime.InteropServices;
 namespace CancerCDAValidationTool
 {
     public partial class CAValidationHome : Form

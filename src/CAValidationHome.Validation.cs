@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Data.OleDb;
 using System.Globalization;
-using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;

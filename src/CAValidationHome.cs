@@ -4,12 +4,6 @@ using System.IO;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data;
-using Stimulsoft.Report;
-using CancerCDAValidationTool.Properties;
-using System.Drawing.Imaging;
-using DocumentFormat.OpenXml.Spreadsheet;
-using CancerCDAValidationTool;
-using System.Linq;
 
 namespace CancerCDAValidationTool
 {
