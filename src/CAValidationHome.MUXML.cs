@@ -224,17 +224,17 @@ namespace CancerCDAValidationTool
                     repeats = _myParser.GetRepeats(dataColumn);
 
                     dr = dtReport.NewRow();
-                    string losscat = xpathCDA.ErrorLevel;
-                    List<string> listLoss = new List<string>();
+                    string errorLevels = xpathCDA.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
                     string errorErrorLevel = string.Empty;
                     string warnErrorLevel = string.Empty;
                     string patternNPI = @"^[0-9]{10}$";
-                    if (losscat != string.Empty)
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 0) errorErrorLevel = listLoss[0];
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
-                        if (listLoss.Count > 2) warnErrorLevel = listLoss[2];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 0) errorErrorLevel = listErrorLevels[0];
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
+                        if (listErrorLevels.Count > 2) warnErrorLevel = listErrorLevels[2];
                     }
 
                     try
@@ -426,14 +426,14 @@ namespace CancerCDAValidationTool
                     string errorErrorLevel = string.Empty;
                     string warnErrorLevel = string.Empty;
 
-                    string losscat = xpathCDA.ErrorLevel;
-                    List<string> listLoss = new List<string>();
-                    if (losscat != string.Empty)
+                    string errorLevels = xpathCDA.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 0) critErrorLevel = listLoss[0];
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
-                        if (listLoss.Count > 2) warnErrorLevel = listLoss[2];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 0) critErrorLevel = listErrorLevels[0];
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
+                        if (listErrorLevels.Count > 2) warnErrorLevel = listErrorLevels[2];
                     }
 
                     try
@@ -680,7 +680,7 @@ namespace CancerCDAValidationTool
                 {
                     CDAMapTable cdaObj = new CDAMapTable();
                     bool isAttribute = false;
-                    bool hsDatesStructErrors = false;
+                    bool isDateValid = false;
                     cdaObj = (CDAMapTable)dictEntry.Value;
                     string xpathWithTable = string.Empty;
                     xpathWithTable = cdaObj.XPATH;
@@ -736,9 +736,9 @@ namespace CancerCDAValidationTool
                                 }
                                 else
                                 {
-                                    hsDatesStructErrors = ValidateDate(dataCol);
+                                    isDateValid = ValidateDate(dataCol);
 
-                                    if (!hsDatesStructErrors)
+                                    if (!isDateValid)
                                     {
                                         dr = dtReport.NewRow();
                                         dr["Data Element"] = cdaObj.Label;
@@ -778,13 +778,13 @@ namespace CancerCDAValidationTool
                     string critErrorLevel = string.Empty;
                     string errorErrorLevel = string.Empty;
 
-                    string losscat = cdaObj.ErrorLevel;
-                    List<string> listLoss = new List<string>();
-                    if (losscat != string.Empty)
+                    string errorLevels = cdaObj.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 0) critErrorLevel = listLoss[0];
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 0) critErrorLevel = listErrorLevels[0];
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
                     }
 
                     string patternSSN = @"^(?!000)([0-6]\d{2}|7([0-6]\d|7[012]))([ -]?)(?!00)\d\d\3(?!0000)\d{4}$";
@@ -902,14 +902,14 @@ namespace CancerCDAValidationTool
                     string errorErrorLevel = string.Empty;
                     string warnErrorLevel = string.Empty;
 
-                    string losscat = cdaObj.ErrorLevel;
-                    List<string> listLoss = new List<string>();
-                    if (losscat != string.Empty)
+                    string errorLevels = cdaObj.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 0) critErrorLevel = listLoss[0];
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
-                        if (listLoss.Count > 2) warnErrorLevel = listLoss[2];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 0) critErrorLevel = listErrorLevels[0];
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
+                        if (listErrorLevels.Count > 2) warnErrorLevel = listErrorLevels[2];
                     }
 
                     try
@@ -1224,7 +1224,7 @@ namespace CancerCDAValidationTool
                     nfSearch--;
                     nfLast = xpathWithTable.LastIndexOf('/');
                     bool isAttribute = false;
-                    bool hasDatesStructErrors = false;
+                    bool isDateValid = false;
                     int nfRepeats = 0;
 
                     dataColumn = string.Empty;
@@ -1238,14 +1238,14 @@ namespace CancerCDAValidationTool
                     string errorErrorLevel = string.Empty;
                     string warnErrorLevel = string.Empty;
 
-                    string losscat = cdaObj.ErrorLevel;
-                    List<string> listLoss = new List<string>();
-                    if (losscat != string.Empty)
+                    string errorLevels = cdaObj.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 0) critErrorLevel = listLoss[0];
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
-                        if (listLoss.Count > 2) warnErrorLevel = listLoss[2];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 0) critErrorLevel = listErrorLevels[0];
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
+                        if (listErrorLevels.Count > 2) warnErrorLevel = listErrorLevels[2];
                     }
 
                     try
@@ -1353,8 +1353,8 @@ namespace CancerCDAValidationTool
                             }
                             else
                             {
-                                hasDatesStructErrors = ValidateDate(dataCol);
-                                if (!hasDatesStructErrors)
+                                isDateValid = ValidateDate(dataCol);
+                                if (!isDateValid)
                                 {
                                     dr = dtReport.NewRow();
                                     dr["Data Element"] = cdaObj.Label;
@@ -1426,9 +1426,9 @@ namespace CancerCDAValidationTool
                                 else
                                 {
                                     dataExists = true;
-                                    hasDatesStructErrors = ValidateDate(dataCol);
+                                    isDateValid = ValidateDate(dataCol);
 
-                                    if (!hasDatesStructErrors)
+                                    if (!isDateValid)
                                     {
                                         dr = dtReport.NewRow();
                                         dr["Data Element"] = cdaObj.Label;
@@ -1489,18 +1489,18 @@ namespace CancerCDAValidationTool
                     nfSearch--;
                     nfLast = xpathWithTable.LastIndexOf('/');
                     bool isAttribute = false;
-                    bool hsDatesStructErrors = false;
+                    bool isDateValid = false;
 
                     string critErrorLevel = string.Empty;
                     string errorErrorLevel = string.Empty;
 
-                    string losscat = cdaObj.ErrorLevel;
-                    List<string> listLoss = new List<string>();
-                    if (losscat != string.Empty)
+                    string errorLevels = cdaObj.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 0) critErrorLevel = listLoss[0];
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 0) critErrorLevel = listErrorLevels[0];
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
                     }
 
                     dataColumn = string.Empty;
@@ -1578,9 +1578,9 @@ namespace CancerCDAValidationTool
                                         {
                                             continue;
                                         }
-                                        hsDatesStructErrors = ValidateDate(dataCol);
+                                        isDateValid = ValidateDate(dataCol);
 
-                                        if (!hsDatesStructErrors)
+                                        if (!isDateValid)
                                         {
                                             dr = dtReport.NewRow();
                                             dr["Data Element"] = cdaObj.Label;
@@ -1596,9 +1596,9 @@ namespace CancerCDAValidationTool
                                     else
                                     {
                                         dataExists = true;
-                                        hsDatesStructErrors = ValidateDate(dataCol);
+                                        isDateValid = ValidateDate(dataCol);
 
-                                        if (!hsDatesStructErrors)
+                                        if (!isDateValid)
                                         {
                                             dr = dtReport.NewRow();
                                             dr["Data Element"] = cdaObj.Label;
@@ -1664,13 +1664,13 @@ namespace CancerCDAValidationTool
                     string critErrorLevel = string.Empty;
                     string errorErrorLevel = string.Empty;
 
-                    string losscat = cdaObj.ErrorLevel;
-                    List<string> listLoss = new List<string>();
-                    if (losscat != string.Empty)
+                    string errorLevels = cdaObj.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 0) critErrorLevel = listLoss[0];
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 0) critErrorLevel = listErrorLevels[0];
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
                     }
 
                     int repeatsData;
@@ -2096,13 +2096,13 @@ namespace CancerCDAValidationTool
                     string critErrorLevel = string.Empty;
                     string errorErrorLevel = string.Empty;
 
-                    string losscat = cdaObj.ErrorLevel;
-                    List<string> listLoss = new List<string>();
-                    if (losscat != string.Empty)
+                    string errorLevels = cdaObj.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 0) critErrorLevel = listLoss[0];
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 0) critErrorLevel = listErrorLevels[0];
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
                     }
 
                     if (cdaObj.ValueSetOID.Length > 1 && cdaObj.ValueSetOID != "")
@@ -4443,12 +4443,12 @@ namespace CancerCDAValidationTool
 
                     string errorErrorLevel = string.Empty;
 
-                    string losscat = cdaObj.ErrorLevel;
-                    List<string> listLoss = new List<string>();
-                    if (losscat != string.Empty)
+                    string errorLevels = cdaObj.ErrorLevel;
+                    List<string> listErrorLevels = new List<string>();
+                    if (errorLevels != string.Empty)
                     {
-                        listLoss = losscat.Split('|').ToList();
-                        if (listLoss.Count > 1) errorErrorLevel = listLoss[1];
+                        listErrorLevels = errorLevels.Split('|').ToList();
+                        if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
                     }
 
                     if (aLabelValidation[0].Length > 0)
@@ -4900,7 +4900,7 @@ namespace CancerCDAValidationTool
                 htFileReportSummary.Add(xmlFileName, dtErrorSummary);
                 htReportSummaryWithLevels.Add(xmlFileName, dtErrorLevels);
 
-                htFileValidatoinReport.Add(xmlFileName, dtReport);
+                htFileValidationReport.Add(xmlFileName, dtReport);
 
                 dsExcelSource.Tables.Add(dtErrorSummary);
                 dsExcelSource.Tables.Add(dtReport);

@@ -32,11 +32,11 @@ namespace CancerCDAValidationTool
             System.Data.DataRow dtCodeRow = null;
             string[] aLabel = null;
             string[] aPair = null;
-            string[] aPath1 = null;
+            string[] aMessageParts = null;
             string[] aCodeSystems = null;
             string[] aValid = null;
             string[] aValidSets = null;
-            string[] aPath7 = null;
+            string[] aErrorMessageParts = null;
             string[] aCodeParts = null;
             string arrMessage = string.Empty;
             countMissing = 0;
@@ -63,7 +63,7 @@ namespace CancerCDAValidationTool
                 string sValue;
                 string nullFlavorPath;
                 string nullValue;
-                int itemXPath;
+                int lastIndexXPath;
                 int lastIndexParent;
                 System.Collections.Hashtable htCheckNPIElements;
                 string providerValue;
@@ -228,7 +228,7 @@ namespace CancerCDAValidationTool
                         sValue = _myParser.GetValue(decXPath, cntValue);
                         if (item.ErrorMessage.IndexOf('|') != -1)
                         {
-                            aPath7 = item.ErrorMessage.Split('|');
+                            aErrorMessageParts = item.ErrorMessage.Split('|');
                         }
 
                         if (sValue == "*INVALID*")
@@ -236,7 +236,7 @@ namespace CancerCDAValidationTool
                             dtRow["Data Element"] = item.Label;
                             dtRow["XPath"] = item.XPATH;
                             arrMessage = string.Empty;
-                            arrMessage = aPath7[0];
+                            arrMessage = aErrorMessageParts[0];
                             arrMessage = arrMessage.Substring(20);
                             arrMessage = item.Label + " " + arrMessage;
                             dtRow["Error Message"] = arrMessage;
@@ -249,7 +249,7 @@ namespace CancerCDAValidationTool
                             dtRow["Data Element"] = item.Label;
                             dtRow["XPath"] = item.XPATH;
                             arrMessage = string.Empty;
-                            arrMessage = aPath7[0];
+                            arrMessage = aErrorMessageParts[0];
                             arrMessage = arrMessage.Substring(20);
                             arrMessage = item.Label + " " + arrMessage;
                             dtRow["Error Message"] = arrMessage;
@@ -268,7 +268,7 @@ namespace CancerCDAValidationTool
                             {
                                 dtRow["Data Element"] = item.Label;
                                 dtRow["XPath"] = item.XPATH;
-                                dtRow["Error Message"] = aPath7[1];
+                                dtRow["Error Message"] = aErrorMessageParts[1];
                                 dtRow["Error Type"] = "NPI number formatting ";
                                 dtVErrors.Rows.Add(dtRow);
                                 countNPI++;
@@ -283,7 +283,7 @@ namespace CancerCDAValidationTool
                 // *********************************NPI with Null Flavor***************************************
                 nullFlavorPath = string.Empty;
                 nullValue = string.Empty;
-                itemXPath = 0;
+                lastIndexXPath = 0;
                 lastIndexParent = 0;
                 htCheckNPIElements = new System.Collections.Hashtable();
                 htCheckNPIElements.Clear();
@@ -294,8 +294,8 @@ namespace CancerCDAValidationTool
                     item = (CDAMapTable)entry.Value;
                     string strTemp = string.Empty;
                     strTemp = item.XPATH;
-                    itemXPath = strTemp.Length;
-                    itemXPath--;
+                    lastIndexXPath = strTemp.Length;
+                    lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
                     string regexNPI = @"^[0-9]{10}$";
@@ -346,9 +346,9 @@ namespace CancerCDAValidationTool
                                     dtRow = dtVErrors.NewRow();
                                     dtRow["Data Element"] = item.Label;
                                     dtRow["XPath"] = item.XPATH;
-                                    aPath1 = null;
-                                    aPath1 = item.ErrorMessage.Split('|');
-                                    arrMessage = aPath1[2];
+                                    aMessageParts = null;
+                                    aMessageParts = item.ErrorMessage.Split('|');
+                                    arrMessage = aMessageParts[2];
                                     dtRow["Error Message"] = arrMessage;
                                     dtRow["Error Type"] = "NPI number formatting ";
                                     dtVErrors.Rows.Add(dtRow);
@@ -398,9 +398,9 @@ namespace CancerCDAValidationTool
                                     {
                                         dtRow["Data Element"] = item.Label;
                                         dtRow["XPath"] = item.XPATH;
-                                        aPath1 = null;
-                                        aPath1 = item.ErrorMessage.Split('|');
-                                        arrMessage = aPath1[2];
+                                        aMessageParts = null;
+                                        aMessageParts = item.ErrorMessage.Split('|');
+                                        arrMessage = aMessageParts[2];
                                         dtRow["Error Message"] = arrMessage;
                                         dtRow["Error Type"] = "NPI number formatting ";
                                         dtVErrors.Rows.Add(dtRow);
@@ -424,7 +424,7 @@ namespace CancerCDAValidationTool
                             dtNullRow = dtVErrors.NewRow();
                             decXPath = string.Empty;
                             parentXPath = string.Empty;
-                            nullFlavorPath = item.XPATH.Substring(item.XPATH.LastIndexOf('/'), itemXPath - lastIndexParent);
+                            nullFlavorPath = item.XPATH.Substring(item.XPATH.LastIndexOf('/'), lastIndexXPath - lastIndexParent);
                             decXPath = item.XPATH.Substring(0, item.XPATH.LastIndexOf('/'));
                             parentXPath = item.XPATH.Substring(0, item.XPATH.LastIndexOf('/'));
                             if (isAttribute == true)
@@ -464,9 +464,9 @@ namespace CancerCDAValidationTool
                                 {
                                     dtNullRow["Data Element"] = item.Label;
                                     dtNullRow["XPath"] = item.XPATH;
-                                    aPath1 = null;
-                                    aPath1 = item.ErrorMessage.Split('|');
-                                    arrMessage = aPath1[1];
+                                    aMessageParts = null;
+                                    aMessageParts = item.ErrorMessage.Split('|');
+                                    arrMessage = aMessageParts[1];
                                     arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
                                     dtNullRow["Error Message"] = arrMessage + item.Label;
                                     dtNullRow["Error Type"] = "Null Flavor";
@@ -484,9 +484,9 @@ namespace CancerCDAValidationTool
                                     {
                                         dtNullRow["Data Element"] = item.Label;
                                         dtNullRow["XPath"] = item.XPATH;
-                                        aPath1 = null;
-                                        aPath1 = item.ErrorMessage.Split('|');
-                                        arrMessage = aPath1[1];
+                                        aMessageParts = null;
+                                        aMessageParts = item.ErrorMessage.Split('|');
+                                        arrMessage = aMessageParts[1];
                                         arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
                                         dtNullRow["Error Message"] = arrMessage + item.Label;
                                         dtNullRow["Error Type"] = "Null Flavor";
@@ -532,12 +532,12 @@ namespace CancerCDAValidationTool
                         {
                             if (item.ErrorMessage.IndexOf('|') != -1)
                             {
-                                aPath7 = item.ErrorMessage.Split('|');
+                                aErrorMessageParts = item.ErrorMessage.Split('|');
                             }
                             dtRow["Data Element"] = item.Label;
                             dtRow["XPath"] = item.XPATH;
                             arrMessage = string.Empty;
-                            arrMessage = aPath7[0];
+                            arrMessage = aErrorMessageParts[0];
                             arrMessage = arrMessage.Substring(20);
                             arrMessage = item.Label + " " + arrMessage;
                             dtRow["Error Message"] = arrMessage;
@@ -553,14 +553,14 @@ namespace CancerCDAValidationTool
                                 dtRow = dtVErrors.NewRow();
                                 if (item.ErrorMessage.IndexOf('|') != -1)
                                 {
-                                    aPath7 = item.ErrorMessage.Split('|');
+                                    aErrorMessageParts = item.ErrorMessage.Split('|');
                                 }
                                 if (sValue == "*INVALID*")
                                 {
                                     dtRow["Data Element"] = item.Label;
                                     dtRow["XPath"] = item.XPATH;
                                     arrMessage = string.Empty;
-                                    arrMessage = aPath7[0];
+                                    arrMessage = aErrorMessageParts[0];
                                     arrMessage = arrMessage.Substring(20);
                                     arrMessage = item.Label + " " + arrMessage;
                                     dtRow["Error Message"] = arrMessage;
@@ -573,7 +573,7 @@ namespace CancerCDAValidationTool
                                     dtRow["Data Element"] = item.Label;
                                     dtRow["XPath"] = item.XPATH;
                                     arrMessage = string.Empty;
-                                    arrMessage = aPath7[0];
+                                    arrMessage = aErrorMessageParts[0];
                                     arrMessage = arrMessage.Substring(20);
                                     arrMessage = item.Label + " " + arrMessage;
                                     dtRow["Error Message"] = arrMessage;
@@ -585,7 +585,7 @@ namespace CancerCDAValidationTool
                                 {
                                     dtRow["Data Element"] = item.Label;
                                     dtRow["XPath"] = item.XPATH;
-                                    dtRow["Error Message"] = aPath7[1];
+                                    dtRow["Error Message"] = aErrorMessageParts[1];
                                     dtRow["Error Type"] = "Telephone number formatting";
                                     dtVErrors.Rows.Add(dtRow);
                                     countPhone++;
@@ -628,12 +628,12 @@ namespace CancerCDAValidationTool
                     XPath = item.XPATH;
                     decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(XPath, "urn");
-                    int cnt1 = 0;
-                    string pattern1 = "^(?!000)([0-6]\\d{2}|7([0-6]\\d|7[012]))([ -]?)(?!00)\\d\\d\\3(?!0000)\\d{4}$";
+                    int ssnRepeats = 0;
+                    string ssnFormattedPattern = "^(?!000)([0-6]\\d{2}|7([0-6]\\d|7[012]))([ -]?)(?!00)\\d\\d\\3(?!0000)\\d{4}$";
                     string ssnPattern = "^\\d{9}$";
-                    cnt1 = _myParser.GetRepeats(decXPath);
+                    ssnRepeats = _myParser.GetRepeats(decXPath);
 
-                    if (cnt1 == 0)
+                    if (ssnRepeats == 0)
                     {
                         dtRow = dtVErrors.NewRow();
                         dtRow["Data Element"] = item.Label;
@@ -643,17 +643,17 @@ namespace CancerCDAValidationTool
                         dtVErrors.Rows.Add(dtRow);
                         countMissing++;
                     }
-                    else if (cnt1 > 0)
+                    else if (ssnRepeats > 0)
                     {
                         try
                         {
-                            for (int k = 1; k <= cnt1; k++)
+                            for (int k = 1; k <= ssnRepeats; k++)
                             {
                                 dtRow = dtVErrors.NewRow();
                                 sValue = _myParser.GetValue(decXPath, k);
                                 if (item.ErrorMessage.IndexOf('|') != -1)
                                 {
-                                    aPath7 = item.ErrorMessage.Split('|');
+                                    aErrorMessageParts = item.ErrorMessage.Split('|');
                                 }
 
                                 if (sValue == "*INVALID*")
@@ -676,7 +676,7 @@ namespace CancerCDAValidationTool
                                 }
                                 else
                                 {
-                                    Match mat2 = Regex.Match(sValue, pattern1.ToString());
+                                    Match mat2 = Regex.Match(sValue, ssnFormattedPattern.ToString());
                                     if (mat2.Success)
                                     {
                                         //good
@@ -692,7 +692,7 @@ namespace CancerCDAValidationTool
                                         {
                                             dtRow["Data Element"] = item.Label;
                                             dtRow["XPath"] = item.XPATH;
-                                            dtRow["Error Message"] = aPath7[1].ToString();
+                                            dtRow["Error Message"] = aErrorMessageParts[1].ToString();
                                             dtRow["Error Type"] = "SSN number formatting";
                                             dtVErrors.Rows.Add(dtRow);
                                             countSSN++;
@@ -777,7 +777,7 @@ namespace CancerCDAValidationTool
                 // ***************************************Missing required field|Invalid Value***************************************
                 nullFlavorPath = string.Empty;
                 nullValue = string.Empty;
-                itemXPath = 0;
+                lastIndexXPath = 0;
                 lastIndexParent = 0;
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsWTEF)
                 {
@@ -785,8 +785,8 @@ namespace CancerCDAValidationTool
                     item = (CDAMapTable)entry.Value;
                     string strTemp = string.Empty;
                     strTemp = item.XPATH;
-                    itemXPath = strTemp.Length;
-                    itemXPath--;
+                    lastIndexXPath = strTemp.Length;
+                    lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
                     decXPath = string.Empty;
@@ -799,7 +799,7 @@ namespace CancerCDAValidationTool
                         isAttribute = _myParser.IsAttribute(strTemp);
                         decXPath = string.Empty;
                         parentXPath = string.Empty;
-                        nullFlavorPath = item.XPATH.Substring(item.XPATH.LastIndexOf('/'), itemXPath - lastIndexParent);
+                        nullFlavorPath = item.XPATH.Substring(item.XPATH.LastIndexOf('/'), lastIndexXPath - lastIndexParent);
                         decXPath = item.XPATH.Substring(0, item.XPATH.LastIndexOf('/'));
                         parentXPath = item.XPATH.Substring(0, item.XPATH.LastIndexOf('/'));
                         if (isAttribute == true)
@@ -883,9 +883,9 @@ namespace CancerCDAValidationTool
                                                     dtRow["XPath"] = item.XPATH;
                                                     if (item.ErrorMessage.IndexOf('|') != -1)
                                                     {
-                                                        aPath1 = null;
-                                                        aPath1 = item.ErrorMessage.Split('|');
-                                                        arrMessage = aPath1[1];
+                                                        aMessageParts = null;
+                                                        aMessageParts = item.ErrorMessage.Split('|');
+                                                        arrMessage = aMessageParts[1];
                                                         arrMessage = arrMessage.Substring(15);
                                                         arrMessage = sValue + " " + arrMessage;
                                                         dtRow["Error Message"] = arrMessage;
@@ -931,8 +931,8 @@ namespace CancerCDAValidationTool
                     item = (CDAMapTable)entry.Value;
                     string strTemp = string.Empty;
                     strTemp = item.XPATH;
-                    itemXPath = strTemp.Length;
-                    itemXPath--;
+                    lastIndexXPath = strTemp.Length;
+                    lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
                     bool isDateValid = false;
@@ -940,9 +940,9 @@ namespace CancerCDAValidationTool
                     decXPath = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
                     int cntValue = 0;
                     arrMessage = string.Empty;
-                    aPath1 = null;
-                    aPath1 = item.ErrorMessage.Split('|');
-                    arrMessage = aPath1[2];
+                    aMessageParts = null;
+                    aMessageParts = item.ErrorMessage.Split('|');
+                    arrMessage = aMessageParts[2];
                     try
                     {
                         strTemp = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
@@ -1020,8 +1020,8 @@ namespace CancerCDAValidationTool
                     item = (CDAMapTable)entry.Value;
                     string strTemp = string.Empty;
                     strTemp = item.XPATH;
-                    itemXPath = strTemp.Length;
-                    itemXPath--;
+                    lastIndexXPath = strTemp.Length;
+                    lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
                     bool isDateValid = false;
@@ -1029,9 +1029,9 @@ namespace CancerCDAValidationTool
                     decXPath = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
                     int cntValue = 0;
                     arrMessage = string.Empty;
-                    aPath1 = null;
-                    aPath1 = item.ErrorMessage.Split('|');
-                    arrMessage = aPath1[1];
+                    aMessageParts = null;
+                    aMessageParts = item.ErrorMessage.Split('|');
+                    arrMessage = aMessageParts[1];
                     try
                     {
                         strTemp = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
@@ -1098,8 +1098,8 @@ namespace CancerCDAValidationTool
                     item = (CDAMapTable)entry.Value;
                     string strTemp = string.Empty;
                     strTemp = item.XPATH;
-                    itemXPath = strTemp.Length;
-                    itemXPath--;
+                    lastIndexXPath = strTemp.Length;
+                    lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
                     decXPath = string.Empty;
@@ -1119,7 +1119,7 @@ namespace CancerCDAValidationTool
                             dtNullRow = dtVErrors.NewRow();
                             decXPath = string.Empty;
                             parentXPath = string.Empty;
-                            nullFlavorPath = item.XPATH.Substring(item.XPATH.LastIndexOf('/'), itemXPath - lastIndexParent);
+                            nullFlavorPath = item.XPATH.Substring(item.XPATH.LastIndexOf('/'), lastIndexXPath - lastIndexParent);
                             decXPath = item.XPATH.Substring(0, item.XPATH.LastIndexOf('/'));
                             parentXPath = item.XPATH.Substring(0, item.XPATH.LastIndexOf('/'));
                             cntDecX = 0;
@@ -1140,7 +1140,7 @@ namespace CancerCDAValidationTool
                                     strTemp = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
                                     isAttribute = _myParser.IsAttribute(strTemp);
                                     decXPath = string.Empty;
-                                    nullFlavorPath = item.XPATH.Substring(item.XPATH.LastIndexOf('/'), itemXPath - lastIndexParent);
+                                    nullFlavorPath = item.XPATH.Substring(item.XPATH.LastIndexOf('/'), lastIndexXPath - lastIndexParent);
                                     decXPath = item.XPATH.Substring(0, item.XPATH.LastIndexOf('/'));
                                     if (isAttribute == true)
                                     {
@@ -1176,9 +1176,9 @@ namespace CancerCDAValidationTool
                                             dtNullRow = dtVErrors.NewRow();
                                             dtNullRow["Data Element"] = item.Label;
                                             dtNullRow["XPath"] = item.XPATH;
-                                            aPath1 = null;
-                                            aPath1 = item.ErrorMessage.Split('|');
-                                            arrMessage = aPath1[1];
+                                            aMessageParts = null;
+                                            aMessageParts = item.ErrorMessage.Split('|');
+                                            arrMessage = aMessageParts[1];
                                             arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
                                             dtNullRow["Error Message"] = arrMessage + item.Label;
                                             dtNullRow["Error Type"] = "Null Flavor";
@@ -1206,9 +1206,9 @@ namespace CancerCDAValidationTool
                                             dtNullRow = dtVErrors.NewRow();
                                             dtNullRow["Data Element"] = item.Label;
                                             dtNullRow["XPath"] = item.XPATH;
-                                            aPath1 = null;
-                                            aPath1 = item.ErrorMessage.Split('|');
-                                            arrMessage = aPath1[1];
+                                            aMessageParts = null;
+                                            aMessageParts = item.ErrorMessage.Split('|');
+                                            arrMessage = aMessageParts[1];
                                             arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
                                             dtNullRow["Error Message"] = arrMessage + item.Label;
                                             dtNullRow["Error Type"] = "Null Flavor";
@@ -1274,9 +1274,9 @@ namespace CancerCDAValidationTool
                                             dtNullRow = dtVErrors.NewRow();
                                             dtNullRow["Data Element"] = item.Label;
                                             dtNullRow["XPath"] = item.XPATH;
-                                            aPath1 = null;
-                                            aPath1 = item.ErrorMessage.Split('|');
-                                            arrMessage = aPath1[1];
+                                            aMessageParts = null;
+                                            aMessageParts = item.ErrorMessage.Split('|');
+                                            arrMessage = aMessageParts[1];
                                             arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
                                             dtNullRow["Error Message"] = arrMessage + item.Label;
                                             dtNullRow["Error Type"] = "Null Flavor";
@@ -1334,9 +1334,9 @@ namespace CancerCDAValidationTool
                                         dtNullRow = dtVErrors.NewRow();
                                         dtNullRow["Data Element"] = item.Label;
                                         dtNullRow["XPath"] = item.XPATH;
-                                        aPath1 = null;
-                                        aPath1 = item.ErrorMessage.Split('|');
-                                        arrMessage = aPath1[1];
+                                        aMessageParts = null;
+                                        aMessageParts = item.ErrorMessage.Split('|');
+                                        arrMessage = aMessageParts[1];
                                         arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
                                         dtNullRow["Error Message"] = arrMessage + item.Label;
                                         dtNullRow["Error Type"] = "Null Flavor";
@@ -1463,8 +1463,8 @@ namespace CancerCDAValidationTool
                         {
                             if (item.ErrorMessage.IndexOf('|') != -1)
                             {
-                                aPath1 = null;
-                                aPath1 = item.ErrorMessage.Split('|');
+                                aMessageParts = null;
+                                aMessageParts = item.ErrorMessage.Split('|');
                             }
                             aLabel = labelValidation.Split('|');
                             if (aLabel[0].Length > 0)
@@ -1530,7 +1530,7 @@ namespace CancerCDAValidationTool
                                                             Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode.ToString());
                                                             if (codeMatch.Success == false)
                                                             {
-                                                                AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
+                                                                AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
                                                             }
                                                         }
                                                         else if (aCodes[k - 1].ToString().Length == 8)
@@ -1539,13 +1539,13 @@ namespace CancerCDAValidationTool
                                                             Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode.ToString());
                                                             if (codeMatch.Success == false)
                                                             {
-                                                                AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
+                                                                AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
                                                             }
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
+                                                        AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
                                                     }
                                                 }
                                                 else if (codeSystem == "2.16.840.1.113883.6.12")
@@ -1558,7 +1558,7 @@ namespace CancerCDAValidationTool
                                                             Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode.ToString());
                                                             if (codeMatch.Success == false)
                                                             {
-                                                                AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
+                                                                AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
                                                             }
                                                         }
                                                         else if (aCodes[k - 1].ToString().Length == 8)
@@ -1567,13 +1567,13 @@ namespace CancerCDAValidationTool
                                                             Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode.ToString());
                                                             if (codeMatch.Success == false)
                                                             {
-                                                                AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
+                                                                AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
                                                             }
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
+                                                        AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
                                                     }
                                                 }
                                                 else
@@ -1604,7 +1604,7 @@ namespace CancerCDAValidationTool
                                                                     bValue = CheckValueInDBTable(validTable, aCodes[k - 1].ToString());
                                                                     if (bValue == false)
                                                                     {
-                                                                        AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildValueSetMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem, item.ValueSetOID, htValueSets, validTable), rowXPath);
+                                                                        AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildValueSetMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem, item.ValueSetOID, htValueSets, validTable), rowXPath);
                                                                     }
                                                                     break;
                                                                 }
@@ -1627,7 +1627,7 @@ namespace CancerCDAValidationTool
                                                                 bValue = CheckValueInDBTable(aPair[1].ToString(), aCodes[k - 1].ToString());
                                                                 if (bValue == false)
                                                                 {
-                                                                    AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildValueSetMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem, item.ValueSetOID, htValueSets, validTable), rowXPath);
+                                                                    AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildValueSetMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem, item.ValueSetOID, htValueSets, validTable), rowXPath);
                                                                 }
                                                             }
                                                         }
@@ -1695,7 +1695,7 @@ namespace CancerCDAValidationTool
                                                                         bValue = CheckValueInDBTable(validTable, aCodes[k - 1].ToString());
                                                                         if (bValue == false)
                                                                         {
-                                                                            AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildValueSetMessage(aPath1[1].ToString(), displayCode, codeSystem, item.ValueSetOID, htValueSets, validTable), rowXPath);
+                                                                            AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildValueSetMessage(aMessageParts[1].ToString(), displayCode, codeSystem, item.ValueSetOID, htValueSets, validTable), rowXPath);
                                                                         }
                                                                         break;
                                                                     }
@@ -1707,7 +1707,7 @@ namespace CancerCDAValidationTool
                                                                 bValue = CheckValueInDBTable(aValid[i].ToString(), aCodes[k - 1].ToString());
                                                                 if (bValue == false)
                                                                 {
-                                                                    AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildValueSetMessage(aPath1[1].ToString(), aCodes[k - 1].ToString(), codeSystem, item.ValueSetOID, htValueSets, validTable), rowXPath);
+                                                                    AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildValueSetMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem, item.ValueSetOID, htValueSets, validTable), rowXPath);
                                                                 }
                                                                 break;
                                                             }
@@ -1720,7 +1720,7 @@ namespace CancerCDAValidationTool
                                                 }
                                                 else if (item.ValidValues.IndexOf('|') != -1)
                                                 {
-                                                    aPath1 = null;
+                                                    aMessageParts = null;
                                                     aPair = item.ValidValues.Split('|');
                                                     if (aPair[0].ToString() == codeSystem)
                                                     {
@@ -2164,9 +2164,9 @@ namespace CancerCDAValidationTool
                                                 dtRow["XPath"] = item.XPATH;
                                                 if (item.ErrorMessage.IndexOf('|') != -1)
                                                 {
-                                                    aPath1 = null;
-                                                    aPath1 = item.ErrorMessage.Split('|');
-                                                    arrMessage = aPath1[1];
+                                                    aMessageParts = null;
+                                                    aMessageParts = item.ErrorMessage.Split('|');
+                                                    arrMessage = aMessageParts[1];
                                                     arrMessage = arrMessage.Substring(15);
                                                     arrMessage = sValue + " " + arrMessage;
                                                     dtRow["Error Message"] = arrMessage;

@@ -152,7 +152,7 @@ namespace CancerCDAValidationTool {
 
                 // The results window gets the tables that the validate calls filled during this
                 // run.
-                ValidationView valView = new ValidationView(htFileReportSummary, htFileValidatoinReport, dtValidationGrid, htUnprocessedFiles, htReportSummaryWithLevels, dtProviderNameAndNPI);
+                ValidationView valView = new ValidationView(htFileReportSummary, htFileValidationReport, dtValidationGrid, htUnprocessedFiles, htReportSummaryWithLevels, dtProviderNameAndNPI);
                 stage = 6;
 
                 valView.Show();

@@ -150,7 +150,7 @@ namespace CancerCDAValidationTool
             string result = string.Empty;
             string strText = string.Empty;
             string nullFlavorXpath = string.Empty;
-            string t = string.Empty;
+            string decoratedXPath = string.Empty;
             int len = _xPath.Length;
             len = len - 1; //get the length of the whole xPath;
             int lastIndexof = _xPath.LastIndexOf('/'); //get the last index of '/'
@@ -158,8 +158,8 @@ namespace CancerCDAValidationTool
             int i;
             try
             {
-                t = _myParser.DecorateXPathWithNameSpace(_xPath, "urn");
-                bIsAttribute = _myParser.IsAttribute(t);
+                decoratedXPath = _myParser.DecorateXPathWithNameSpace(_xPath, "urn");
+                bIsAttribute = _myParser.IsAttribute(decoratedXPath);
                 nullFlavorXpath = string.Empty;
                 // A path with no '/' makes LastIndexOf return -1, and this Substring throws, which
                 // leads to an empty result.

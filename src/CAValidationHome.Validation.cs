@@ -31,7 +31,7 @@ namespace CancerCDAValidationTool
         public void InitializeCommonValidationTables()
         {
             htFileReportSummary = new Hashtable();
-            htFileValidatoinReport = new Hashtable();
+            htFileValidationReport = new Hashtable();
             htUnprocessedFiles = new Hashtable();
             htReportSummaryWithLevels = new Hashtable();
 
@@ -74,15 +74,15 @@ namespace CancerCDAValidationTool
         /// </summary>
         public bool CheckValueInDBTable(string table, string value)
         {
-            OleDbDataAdapter cda = new OleDbDataAdapter();
-            cda.SelectCommand = new OleDbCommand();
-            cda.SelectCommand.Connection = new OleDbConnection(connString);
-            cda.SelectCommand.CommandText = "Select CODE from " + table.Trim() + " where CODE = ?";
-            cda.SelectCommand.CommandType = CommandType.Text;
-            cda.SelectCommand.Parameters.AddWithValue("CODE", value);
+            OleDbDataAdapter adapter = new OleDbDataAdapter();
+            adapter.SelectCommand = new OleDbCommand();
+            adapter.SelectCommand.Connection = new OleDbConnection(connString);
+            adapter.SelectCommand.CommandText = "Select CODE from " + table.Trim() + " where CODE = ?";
+            adapter.SelectCommand.CommandType = CommandType.Text;
+            adapter.SelectCommand.Parameters.AddWithValue("CODE", value);
 
             DataSet dsCodes = new DataSet();
-            cda.Fill(dsCodes);
+            adapter.Fill(dsCodes);
             return dsCodes.Tables[0].Rows.Count > 0;
         }
 

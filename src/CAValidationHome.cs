@@ -25,7 +25,7 @@ namespace CancerCDAValidationTool
         DataTable dtValidationSummary;
         Hashtable htFileReportSummary;
         Hashtable htReportSummaryWithLevels;
-        Hashtable htFileValidatoinReport; //to hold file validation report
+        Hashtable htFileValidationReport; //to hold file validation report
         Hashtable htUnprocessedFiles;
         DataTable dtValidationGrid;
         string validationType = string.Empty;
@@ -240,39 +240,39 @@ namespace CancerCDAValidationTool
         /// </summary>
         private ArrayList GetXPathsFromDB()
         {
-            OleDbDataAdapter cda = new OleDbDataAdapter();
-            cda.SelectCommand = new OleDbCommand();
+            OleDbDataAdapter adapter = new OleDbDataAdapter();
+            adapter.SelectCommand = new OleDbCommand();
             // Fill opens the connection and closes it again because it was closed beforehand; the
             // adapter, command and connection are never disposed.
-            cda.SelectCommand.Connection = new OleDbConnection(connString);
-            cda.SelectCommand.CommandText = "Select * from CDAMAP_MU2 ";
-            cda.SelectCommand.CommandType = CommandType.Text;
+            adapter.SelectCommand.Connection = new OleDbConnection(connString);
+            adapter.SelectCommand.CommandText = "Select * from CDAMAP_MU2 ";
+            adapter.SelectCommand.CommandType = CommandType.Text;
 
-            DataSet dsXPath3 = new DataSet();
+            DataSet dsXPath = new DataSet();
             // Fill adds one table to the new DataSet, so Tables[0] is always present, even when it
             // has no rows.
-            cda.Fill(dsXPath3);
+            adapter.Fill(dsXPath);
 
-            DataTable dequeXpath3 = dsXPath3.Tables[0];
+            DataTable dtXPath = dsXPath.Tables[0];
 
             ArrayList alXpath = new ArrayList();
-            if (dequeXpath3.Rows.Count > 0)
-                for (int i = 0; i < dequeXpath3.Rows.Count; i++)
+            if (dtXPath.Rows.Count > 0)
+                for (int i = 0; i < dtXPath.Rows.Count; i++)
                 {
                     _objCDAMap = new CDAMapTable();
                     // ToString turns a DBNull cell into an empty string, so a blank cell comes out
                     // as "" and never as null. A column missing from the table throws
                     // ArgumentException.
-                    _objCDAMap.ID = dequeXpath3.Rows[i]["ID"].ToString();
-                    _objCDAMap.XPATH = dequeXpath3.Rows[i]["XPATH"].ToString();
-                    _objCDAMap.Label = dequeXpath3.Rows[i]["LABEL"].ToString();
-                    _objCDAMap.ValidValues = dequeXpath3.Rows[i]["VALIDVALUES"].ToString();
-                    _objCDAMap.ErrorMessage = dequeXpath3.Rows[i]["ERRORMESSAGE"].ToString();
-                    _objCDAMap.ErrorType = dequeXpath3.Rows[i]["ERRORTYPE"].ToString();
-                    _objCDAMap.ErrorLevel = dequeXpath3.Rows[i]["ERRORLEVEL"].ToString();
-                    _objCDAMap.LabelValidation = dequeXpath3.Rows[i]["LABELFORVALIDATION"].ToString();
-                    _objCDAMap.ValueSetOID = dequeXpath3.Rows[i]["VALUESETOID"].ToString();
-                    _objCDAMap.SectionName = dequeXpath3.Rows[i]["SECTIONNAME"].ToString();
+                    _objCDAMap.ID = dtXPath.Rows[i]["ID"].ToString();
+                    _objCDAMap.XPATH = dtXPath.Rows[i]["XPATH"].ToString();
+                    _objCDAMap.Label = dtXPath.Rows[i]["LABEL"].ToString();
+                    _objCDAMap.ValidValues = dtXPath.Rows[i]["VALIDVALUES"].ToString();
+                    _objCDAMap.ErrorMessage = dtXPath.Rows[i]["ERRORMESSAGE"].ToString();
+                    _objCDAMap.ErrorType = dtXPath.Rows[i]["ERRORTYPE"].ToString();
+                    _objCDAMap.ErrorLevel = dtXPath.Rows[i]["ERRORLEVEL"].ToString();
+                    _objCDAMap.LabelValidation = dtXPath.Rows[i]["LABELFORVALIDATION"].ToString();
+                    _objCDAMap.ValueSetOID = dtXPath.Rows[i]["VALUESETOID"].ToString();
+                    _objCDAMap.SectionName = dtXPath.Rows[i]["SECTIONNAME"].ToString();
                     // _objCDAMap is set to each new row in turn, so after the loop it refers to
                     // the last row loaded.
                     alXpath.Add(_objCDAMap);
@@ -287,32 +287,32 @@ namespace CancerCDAValidationTool
         /// </summary>
         private ArrayList GetXPathsFromDB_mu3()
         {
-            OleDbDataAdapter cda = new OleDbDataAdapter();
-            cda.SelectCommand = new OleDbCommand();
-            cda.SelectCommand.Connection = new OleDbConnection(connString);
-            cda.SelectCommand.CommandText = "Select * from CDAMAP_MU3 ";
-            cda.SelectCommand.CommandType = CommandType.Text;
+            OleDbDataAdapter adapter = new OleDbDataAdapter();
+            adapter.SelectCommand = new OleDbCommand();
+            adapter.SelectCommand.Connection = new OleDbConnection(connString);
+            adapter.SelectCommand.CommandText = "Select * from CDAMAP_MU3 ";
+            adapter.SelectCommand.CommandType = CommandType.Text;
 
-            DataSet dsXPath3 = new DataSet();
-            cda.Fill(dsXPath3);
+            DataSet dsXPath = new DataSet();
+            adapter.Fill(dsXPath);
 
-            DataTable dequeXpath3 = dsXPath3.Tables[0];
+            DataTable dtXPath = dsXPath.Tables[0];
 
             ArrayList alXpath = new ArrayList();
-            if (dequeXpath3.Rows.Count > 0)
-                for (int i = 0; i < dequeXpath3.Rows.Count; i++)
+            if (dtXPath.Rows.Count > 0)
+                for (int i = 0; i < dtXPath.Rows.Count; i++)
                 {
                     _objCDAMap_mu3 = new CDAMapTable();
-                    _objCDAMap_mu3.ID = dequeXpath3.Rows[i]["ID"].ToString();
-                    _objCDAMap_mu3.XPATH = dequeXpath3.Rows[i]["XPATH"].ToString();
-                    _objCDAMap_mu3.Label = dequeXpath3.Rows[i]["LABEL"].ToString();
-                    _objCDAMap_mu3.ValidValues = dequeXpath3.Rows[i]["VALIDVALUES"].ToString();
-                    _objCDAMap_mu3.ErrorMessage = dequeXpath3.Rows[i]["ERRORMESSAGE"].ToString();
-                    _objCDAMap_mu3.ErrorType = dequeXpath3.Rows[i]["ERRORTYPE"].ToString();
-                    _objCDAMap_mu3.ErrorLevel = dequeXpath3.Rows[i]["ERRORLEVEL"].ToString();
-                    _objCDAMap_mu3.LabelValidation = dequeXpath3.Rows[i]["LABELFORVALIDATION"].ToString();
-                    _objCDAMap_mu3.ValueSetOID = dequeXpath3.Rows[i]["VALUESETOID"].ToString();
-                    _objCDAMap_mu3.SectionName = dequeXpath3.Rows[i]["SECTIONNAME"].ToString();
+                    _objCDAMap_mu3.ID = dtXPath.Rows[i]["ID"].ToString();
+                    _objCDAMap_mu3.XPATH = dtXPath.Rows[i]["XPATH"].ToString();
+                    _objCDAMap_mu3.Label = dtXPath.Rows[i]["LABEL"].ToString();
+                    _objCDAMap_mu3.ValidValues = dtXPath.Rows[i]["VALIDVALUES"].ToString();
+                    _objCDAMap_mu3.ErrorMessage = dtXPath.Rows[i]["ERRORMESSAGE"].ToString();
+                    _objCDAMap_mu3.ErrorType = dtXPath.Rows[i]["ERRORTYPE"].ToString();
+                    _objCDAMap_mu3.ErrorLevel = dtXPath.Rows[i]["ERRORLEVEL"].ToString();
+                    _objCDAMap_mu3.LabelValidation = dtXPath.Rows[i]["LABELFORVALIDATION"].ToString();
+                    _objCDAMap_mu3.ValueSetOID = dtXPath.Rows[i]["VALUESETOID"].ToString();
+                    _objCDAMap_mu3.SectionName = dtXPath.Rows[i]["SECTIONNAME"].ToString();
                     alXpath.Add(_objCDAMap_mu3);
                 }
 
