@@ -86,8 +86,7 @@ namespace CancerCDAValidationTool
                 System.Data.DataRow[] drTable = dtProviderNameAndNPI.Select(strFilter);
                 if (drTable == null || drTable.Count() == 0)
                 {
-                    string XpathKey = string.Empty;
-                    XpathKey = objCDA.XPATH;
+                    string XpathKey = objCDA.XPATH;
 
                     string strXpath = _myParser.DecorateXPathWithNameSpace(XpathKey, "urn");
 
@@ -154,8 +153,7 @@ namespace CancerCDAValidationTool
                 }
                 else
                 {
-                    string XpathKey = string.Empty;
-                    XpathKey = objCDA.XPATH;
+                    string XpathKey = objCDA.XPATH;
 
                     string strXpath = _myParser.DecorateXPathWithNameSpace(XpathKey, "urn");
 

@@ -212,16 +212,12 @@ namespace CancerCDAValidationTool
                 htLocalNPI.Clear();
                 foreach (DictionaryEntry dictEntry in htErrorNPI)
                 {
-                    CDAMapTable xpathCDA = new CDAMapTable();
-                    xpathCDA = (CDAMapTable)dictEntry.Value;
-                    string tmp = string.Empty;
-                    tmp = xpathCDA.XPATH;
+                    CDAMapTable xpathCDA = (CDAMapTable)dictEntry.Value;
+                    string tmp = xpathCDA.XPATH;
 
-                    dataColumn = string.Empty;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(tmp, "urn");
 
-                    int repeats = 0;
-                    repeats = _myParser.GetRepeats(dataColumn);
+                    int repeats = _myParser.GetRepeats(dataColumn);
 
                     dr = dtReport.NewRow();
                     string errorLevels = xpathCDA.ErrorLevel;
@@ -296,7 +292,6 @@ namespace CancerCDAValidationTool
                                 {
                                     dr["Data Element"] = xpathCDA.Label;
                                     dr["XPath"] = xpathCDA.XPATH;
-                                    aErrorMessage = null;
                                     aErrorMessage = xpathCDA.ErrorMessage.Split('|');
                                     errorMessage = xpathCDA.ErrorMessage;
                                     dr["Error Message"] = errorMessage;
@@ -355,7 +350,6 @@ namespace CancerCDAValidationTool
                                     {
                                         dr["Data Element"] = xpathCDA.Label;
                                         dr["XPath"] = xpathCDA.XPATH;
-                                        aErrorMessage = null;
                                         aErrorMessage = xpathCDA.ErrorMessage.Split('|');
                                         errorMessage = xpathCDA.ErrorMessage;
                                         dr["Error Message"] = errorMessage;
@@ -407,10 +401,8 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htNormalNPI)
                 {
-                    CDAMapTable xpathCDA = new CDAMapTable();
-                    xpathCDA = (CDAMapTable)dictEntry.Value;
-                    string tmp = string.Empty;
-                    tmp = xpathCDA.XPATH;
+                    CDAMapTable xpathCDA = (CDAMapTable)dictEntry.Value;
+                    string tmp = xpathCDA.XPATH;
                     nfSearch = tmp.Length;
                     nfSearch--;
                     nfLast = tmp.LastIndexOf('/');
@@ -485,7 +477,6 @@ namespace CancerCDAValidationTool
                                                 drReport = dtReport.NewRow();
                                                 drReport["Data Element"] = xpathCDA.Label;
                                                 drReport["XPath"] = xpathCDA.XPATH;
-                                                aErrorMessage = null;
                                                 aErrorMessage = xpathCDA.ErrorMessage.Split('|');
                                                 errorMessage = aErrorMessage[1];
                                                 errorMessage = errorMessage.Trim().Substring(0, errorMessage.Length - 19);
@@ -532,7 +523,6 @@ namespace CancerCDAValidationTool
                                             dr = dtReport.NewRow();
                                             dr["Data Element"] = xpathCDA.Label;
                                             dr["XPath"] = xpathCDA.XPATH;
-                                            aErrorMessage = null;
                                             aErrorMessage = xpathCDA.ErrorMessage.Split('|');
                                             errorMessage = aErrorMessage[2];
                                             dr["Error Message"] = errorMessage;
@@ -559,16 +549,12 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htModeratePhone)
                 {
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
 
-                    dataColumn = string.Empty;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
 
-                    int repeats = 0;
-                    repeats = _myParser.GetRepeats(dataColumn);
+                    int repeats = _myParser.GetRepeats(dataColumn);
                     dr = dtReport.NewRow();
                     aErrorMessageParts = cdaObj.ErrorMessage.Split('|');
                     try
@@ -577,7 +563,6 @@ namespace CancerCDAValidationTool
                         {
                             dr["Data Element"] = cdaObj.Label;
                             dr["XPath"] = cdaObj.XPATH;
-                            errorMessage = string.Empty;
                             errorMessage = aErrorMessageParts[0];
                             errorMessage = errorMessage.Substring(20);
                             errorMessage = cdaObj.Label + " " + errorMessage;
@@ -603,7 +588,6 @@ namespace CancerCDAValidationTool
                                 {
                                     dr["Data Element"] = cdaObj.Label;
                                     dr["XPath"] = cdaObj.XPATH;
-                                    errorMessage = string.Empty;
                                     errorMessage = aErrorMessageParts[0];
                                     errorMessage = errorMessage.Substring(20);
                                     errorMessage = cdaObj.Label + " " + errorMessage;
@@ -618,7 +602,6 @@ namespace CancerCDAValidationTool
                                 {
                                     dr["Data Element"] = cdaObj.Label;
                                     dr["XPath"] = cdaObj.XPATH;
-                                    errorMessage = string.Empty;
                                     errorMessage = aErrorMessageParts[0];
                                     errorMessage = errorMessage.Substring(20);
                                     errorMessage = cdaObj.Label + " " + errorMessage;
@@ -682,14 +665,11 @@ namespace CancerCDAValidationTool
                     bool isAttribute = false;
                     bool isDateValid = false;
                     cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    string xpathWithTable = cdaObj.XPATH;
 
-                    dataColumn = string.Empty;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
 
                     int repeats;
-                    repeats = 0;
                     repeats = _myParser.GetRepeats(dataColumn);
 
                     if (repeats == 0)
@@ -766,12 +746,9 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htModerateSSN)
                 {
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
 
-                    dataColumn = string.Empty;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
 
                     int repeats = 0;
@@ -884,15 +861,12 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htTobeConsolidated)
                 {
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
                     nfSearch = xpathWithTable.Length;
                     nfSearch--;
                     nfLast = xpathWithTable.LastIndexOf('/');
                     bool isAttribute = false;
-                    dataColumn = string.Empty;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
 
                     int repeats = 0;
@@ -952,7 +926,6 @@ namespace CancerCDAValidationTool
                             else
                             {
                                 dataColumn = _myParser.DecorateXPathWithNameSpace(dataColumn, "urn");
-                                repeats = 0;
                                 repeats = _myParser.GetRepeats(dataColumn);
                                 if (repeats == 0)
                                 {
@@ -1035,7 +1008,6 @@ namespace CancerCDAValidationTool
                                                         dr["XPath"] = cdaObj.XPATH;
                                                         if (cdaObj.ErrorMessage.IndexOf('|') != -1)
                                                         {
-                                                            aErrorMessage = null;
                                                             aErrorMessage = cdaObj.ErrorMessage.Split('|');
                                                             errorMessage = aErrorMessage[1];
                                                             errorMessage = errorMessage.Substring(15);
@@ -1078,7 +1050,6 @@ namespace CancerCDAValidationTool
                         else
                         {
                             dataColumn = _myParser.DecorateXPathWithNameSpace(dataColumn, "urn");
-                            repeats = 0;
                             repeats = _myParser.GetRepeats(dataColumn);
                             if (repeats == 0)
                             {
@@ -1161,7 +1132,6 @@ namespace CancerCDAValidationTool
                                                     dr["XPath"] = cdaObj.XPATH;
                                                     if (cdaObj.ErrorMessage.IndexOf('|') != -1)
                                                     {
-                                                        aErrorMessage = null;
                                                         aErrorMessage = cdaObj.ErrorMessage.Split('|');
                                                         errorMessage = aErrorMessage[1];
                                                         errorMessage = errorMessage.Substring(15);
@@ -1216,10 +1186,8 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htCriticalDate)
                 {
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
                     nfSearch = xpathWithTable.Length;
                     nfSearch--;
                     nfLast = xpathWithTable.LastIndexOf('/');
@@ -1227,7 +1195,6 @@ namespace CancerCDAValidationTool
                     bool isDateValid = false;
                     int nfRepeats = 0;
 
-                    dataColumn = string.Empty;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
                     int repeats = 0;
                     errorMessage = string.Empty;
@@ -1334,7 +1301,6 @@ namespace CancerCDAValidationTool
                                         drReport = dtReport.NewRow();
                                         drReport["Data Element"] = cdaObj.Label;
                                         drReport["XPath"] = cdaObj.XPATH;
-                                        aErrorMessage = null;
                                         aErrorMessage = cdaObj.ErrorMessage.Split('|');
                                         errorMessage = aErrorMessage[1];
                                         errorMessage = errorMessage.Trim().Substring(0, errorMessage.Length - 19);
@@ -1451,7 +1417,6 @@ namespace CancerCDAValidationTool
                                     drReport = dtReport.NewRow();
                                     drReport["Data Element"] = cdaObj.Label;
                                     drReport["XPath"] = cdaObj.XPATH;
-                                    aErrorMessage = null;
                                     aErrorMessage = cdaObj.ErrorMessage.Split('|');
                                     errorMessage = aErrorMessage[1];
                                     errorMessage = errorMessage.Trim().Substring(0, errorMessage.Length - 19);
@@ -1481,10 +1446,8 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htModerateMissing)
                 {
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
                     nfSearch = xpathWithTable.Length;
                     nfSearch--;
                     nfLast = xpathWithTable.LastIndexOf('/');
@@ -1503,14 +1466,12 @@ namespace CancerCDAValidationTool
                         if (listErrorLevels.Count > 1) errorErrorLevel = listErrorLevels[1];
                     }
 
-                    dataColumn = string.Empty;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
 
                     int repeats = 0;
                     attribute = string.Empty;
                     string nfXpath = string.Empty;
                     errorMessage = string.Empty;
-                    aErrorMessage = null;
                     aErrorMessage = cdaObj.ErrorMessage.Split('|');
                     errorMessage = aErrorMessage[1];
                     bool dataExists = false;
@@ -1651,10 +1612,8 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htNormalMissing)
                 {
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
                     nfSearch = xpathWithTable.Length;
                     nfSearch--;
                     nfLast = xpathWithTable.LastIndexOf('/');
@@ -1692,14 +1651,12 @@ namespace CancerCDAValidationTool
 
                             dataColumn = string.Empty;
                             dataColumn = cdaObj.XPATH.Substring(0, cdaObj.XPATH.LastIndexOf('/'));
-                            string xPathCheck = string.Empty;
-                            xPathCheck = cdaObj.XPATH;
+                            string xPathCheck = cdaObj.XPATH;
                             xPathCheck = _myParser.DecorateXPathWithNameSpace(xPathCheck, "urn");
                             repeats = _myParser.GetRepeats(xPathCheck);
 
                             string nfValue = string.Empty;
-                            string nfXpath = string.Empty;
-                            nfXpath = cdaObj.XPATH.Substring(0, cdaObj.XPATH.LastIndexOf('/'));
+                            string nfXpath = cdaObj.XPATH.Substring(0, cdaObj.XPATH.LastIndexOf('/'));
                             nfAttribute = "/@nullFlavor";
                             nfXpath = nfXpath + nfAttribute;
                             nfXpath = _myParser.DecorateXPathWithNameSpace(nfXpath, "urn");
@@ -1790,7 +1747,6 @@ namespace CancerCDAValidationTool
                                             drReport = dtReport.NewRow();
                                             drReport["Data Element"] = cdaObj.Label;
                                             drReport["XPath"] = cdaObj.XPATH;
-                                            aErrorMessage = null;
                                             aErrorMessage = cdaObj.ErrorMessage.Split('|');
                                             errorMessage = aErrorMessage[1];
                                             errorMessage = errorMessage.Trim().Substring(0, errorMessage.Length - 19);
@@ -1811,7 +1767,6 @@ namespace CancerCDAValidationTool
                             else
                             {
                                 repeatsData = 0;
-                                dataColumn = string.Empty;
                                 dataColumn = cdaObj.XPATH;
                                 dataColumn = _myParser.DecorateXPathWithNameSpace(dataColumn, "urn");
                                 repeatsData = _myParser.GetRepeats(dataColumn);
@@ -1819,7 +1774,6 @@ namespace CancerCDAValidationTool
                                 bool dataExists = false;
                                 bool nfOnly = false;
 
-                                nfXpath = string.Empty;
                                 nfXpath = cdaObj.XPATH;
                                 nfAttribute = "/@nullFlavor";
                                 nfXpath = nfXpath + nfAttribute;
@@ -1908,7 +1862,6 @@ namespace CancerCDAValidationTool
                                             drReport = dtReport.NewRow();
                                             drReport["Data Element"] = cdaObj.Label;
                                             drReport["XPath"] = cdaObj.XPATH;
-                                            aErrorMessage = null;
                                             aErrorMessage = cdaObj.ErrorMessage.Split('|');
                                             errorMessage = aErrorMessage[1];
                                             errorMessage = errorMessage.Trim().Substring(0, errorMessage.Length - 19);
@@ -1944,17 +1897,14 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htIgnorePhone)
                 {
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
                     errorMessage = string.Empty;
                     int repeats = 0;
                     try
                     {
                         if (cdaObj.ID == "238")
                         {
-                            dataColumn = string.Empty;
                             dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
                             repeats = _myParser.GetRepeats(dataColumn);
                             if (repeats == 0)
@@ -1989,7 +1939,6 @@ namespace CancerCDAValidationTool
                         }
                         else if (cdaObj.ID == "239")
                         {
-                            dataColumn = string.Empty;
                             dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
                             repeats = _myParser.GetRepeats(dataColumn);
                             if (repeats == 0)
@@ -2024,7 +1973,6 @@ namespace CancerCDAValidationTool
                         }
                         else if (cdaObj.ID == "422")
                         {
-                            dataColumn = string.Empty;
                             dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
                             repeats = _myParser.GetRepeats(dataColumn);
                             if (repeats == 0)
@@ -2083,8 +2031,7 @@ namespace CancerCDAValidationTool
                     string[] codeValues = null;
                     Hashtable htValueSets = null;
                     int duplicateCount = 0;
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
                     label = cdaObj.Label;
                     labelValidation = cdaObj.LabelValidation;
                     xpathWithTable = cdaObj.XPATH;
@@ -2148,13 +2095,11 @@ namespace CancerCDAValidationTool
                         {
                             if (cdaObj.ErrorMessage.IndexOf('|') != -1)
                             {
-                                aErrorMessage = null;
                                 aErrorMessage = cdaObj.ErrorMessage.Split('|');
                             }
                             aLabelValidation = labelValidation.Split('|');
                             if (aLabelValidation[0].Length > 0)
                             {
-                                dataColumn = string.Empty;
                                 dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
                                 codeXPath = string.Empty;
                                 codeXPath = xpathWithTable.Substring(0, xpathWithTable.Length - 6);
@@ -4252,7 +4197,6 @@ namespace CancerCDAValidationTool
                             dataColumn = string.Empty;
                             dataColumn = xpathWithTable.Substring(0, xpathWithTable.Length - 6);
                             dataColumn = _myParser.DecorateXPathWithNameSpace(dataColumn, "urn");
-                            repeats = 0;
                             repeats = _myParser.GetRepeats(dataColumn);
                             if (repeats > 0)
                             {
@@ -4428,15 +4372,13 @@ namespace CancerCDAValidationTool
                     string parentXPath = string.Empty;
                     string labelValidation = string.Empty;
                     string codeXPath = string.Empty;
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
                     label = cdaObj.Label;
                     labelValidation = cdaObj.LabelValidation;
                     xpathWithTable = cdaObj.XPATH;
                     int repeats = 0;
                     string tableName = string.Empty;
                     string codeSystemName = string.Empty;
-                    drCode = null;
                     drCode = dtReport.NewRow();
                     isValueInDB = true;
                     aLabelValidation = labelValidation.Split('|');
@@ -4453,7 +4395,6 @@ namespace CancerCDAValidationTool
 
                     if (aLabelValidation[0].Length > 0)
                     {
-                        dataColumn = string.Empty;
                         dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
                         codeXPath = string.Empty;
                         codeXPath = xpathWithTable.Substring(0, xpathWithTable.Length - 6);
@@ -4606,16 +4547,12 @@ namespace CancerCDAValidationTool
                 foreach (DictionaryEntry dictEntry in htErrorOID)
                 {
                     string codeSystem = string.Empty;
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
                     bool oidFound = false;
                     string[] aOIDPair = null;
-                    dataColumn = string.Empty;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
-                    int repeats = 0;
-                    repeats = _myParser.GetRepeats(dataColumn);
+                    int repeats = _myParser.GetRepeats(dataColumn);
                     drCode = dtReport.NewRow();
                     errorMessage = string.Empty;
                     try
@@ -4734,14 +4671,10 @@ namespace CancerCDAValidationTool
 
                 foreach (DictionaryEntry dictEntry in htNormalIV)
                 {
-                    CDAMapTable cdaObj = new CDAMapTable();
-                    cdaObj = (CDAMapTable)dictEntry.Value;
-                    string xpathWithTable = string.Empty;
-                    xpathWithTable = cdaObj.XPATH;
-                    dataColumn = string.Empty;
+                    CDAMapTable cdaObj = (CDAMapTable)dictEntry.Value;
+                    string xpathWithTable = cdaObj.XPATH;
                     dataColumn = _myParser.DecorateXPathWithNameSpace(xpathWithTable, "urn");
-                    int repeats = 0;
-                    repeats = _myParser.GetRepeats(dataColumn);
+                    int repeats = _myParser.GetRepeats(dataColumn);
                     dr = dtReport.NewRow();
                     errorMessage = string.Empty;
                     try
@@ -4767,7 +4700,6 @@ namespace CancerCDAValidationTool
                                                 drCode["XPath"] = cdaObj.XPATH;
                                                 if (cdaObj.ErrorMessage.IndexOf('|') != -1)
                                                 {
-                                                    aErrorMessage = null;
                                                     aErrorMessage = cdaObj.ErrorMessage.Split('|');
                                                     errorMessage = aErrorMessage[1];
                                                     errorMessage = errorMessage.Substring(15);
@@ -4804,7 +4736,6 @@ namespace CancerCDAValidationTool
                 dtErrorSummary.Columns.Add("ErrorType", typeof(string));
                 dtErrorSummary.Columns.Add("ErrorCount", typeof(string));
 
-                totalErrors = 0;
                 totalErrors = countMissing + countIV + countNF + countOID + countPhone + countSSN + countNPI + countCR + countDate;
 
                 if (dtErrorLevels.Rows.Count > 0)

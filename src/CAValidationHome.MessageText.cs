@@ -162,9 +162,7 @@ namespace CancerCDAValidationTool
                 // *********************************NPI***************************************
                 foreach (System.Collections.DictionaryEntry entry in htNPIElements)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    XPath = string.Empty;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
                     XPath = item.XPATH;
                     decXPath = string.Empty;
 
@@ -191,7 +189,6 @@ namespace CancerCDAValidationTool
                             {
                                 dtRow["Data Element"] = item.Label;
                                 dtRow["XPath"] = item.XPATH;
-                                arrMessage = string.Empty;
                                 arrMessage = item.ErrorMessage;
                                 dtRow["Error Message"] = arrMessage;
                                 dtRow["Error Type"] = "NPI number formatting";
@@ -208,9 +205,7 @@ namespace CancerCDAValidationTool
                 // *********************************Missing-NPI***************************************
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsWTEFNPI)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    XPath = string.Empty;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
                     XPath = item.XPATH;
                     decXPath = string.Empty;
 
@@ -235,7 +230,6 @@ namespace CancerCDAValidationTool
                         {
                             dtRow["Data Element"] = item.Label;
                             dtRow["XPath"] = item.XPATH;
-                            arrMessage = string.Empty;
                             arrMessage = aErrorMessageParts[0];
                             arrMessage = arrMessage.Substring(20);
                             arrMessage = item.Label + " " + arrMessage;
@@ -248,7 +242,6 @@ namespace CancerCDAValidationTool
                         {
                             dtRow["Data Element"] = item.Label;
                             dtRow["XPath"] = item.XPATH;
-                            arrMessage = string.Empty;
                             arrMessage = aErrorMessageParts[0];
                             arrMessage = arrMessage.Substring(20);
                             arrMessage = item.Label + " " + arrMessage;
@@ -290,10 +283,8 @@ namespace CancerCDAValidationTool
                 bool isPhysicianNPIFound = false;
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsNFDF)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    string strTemp = string.Empty;
-                    strTemp = item.XPATH;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
+                    string strTemp = item.XPATH;
                     lastIndexXPath = strTemp.Length;
                     lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
@@ -346,7 +337,6 @@ namespace CancerCDAValidationTool
                                     dtRow = dtVErrors.NewRow();
                                     dtRow["Data Element"] = item.Label;
                                     dtRow["XPath"] = item.XPATH;
-                                    aMessageParts = null;
                                     aMessageParts = item.ErrorMessage.Split('|');
                                     arrMessage = aMessageParts[2];
                                     dtRow["Error Message"] = arrMessage;
@@ -398,7 +388,6 @@ namespace CancerCDAValidationTool
                                     {
                                         dtRow["Data Element"] = item.Label;
                                         dtRow["XPath"] = item.XPATH;
-                                        aMessageParts = null;
                                         aMessageParts = item.ErrorMessage.Split('|');
                                         arrMessage = aMessageParts[2];
                                         dtRow["Error Message"] = arrMessage;
@@ -439,7 +428,6 @@ namespace CancerCDAValidationTool
                             }
 
                             decXPath = _myParser.DecorateXPathWithNameSpace(decXPath, "urn");
-                            cntDecX = 0;
                             cntDecX = _myParser.GetRepeats(decXPath);
                             if (cntDecX == 0)
                             {
@@ -464,7 +452,6 @@ namespace CancerCDAValidationTool
                                 {
                                     dtNullRow["Data Element"] = item.Label;
                                     dtNullRow["XPath"] = item.XPATH;
-                                    aMessageParts = null;
                                     aMessageParts = item.ErrorMessage.Split('|');
                                     arrMessage = aMessageParts[1];
                                     arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
@@ -484,7 +471,6 @@ namespace CancerCDAValidationTool
                                     {
                                         dtNullRow["Data Element"] = item.Label;
                                         dtNullRow["XPath"] = item.XPATH;
-                                        aMessageParts = null;
                                         aMessageParts = item.ErrorMessage.Split('|');
                                         arrMessage = aMessageParts[1];
                                         arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
@@ -517,14 +503,10 @@ namespace CancerCDAValidationTool
                 // *********************************Telephone***************************************
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsWTEFSSN)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    XPath = string.Empty;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
                     XPath = item.XPATH;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(XPath, "urn");
-                    int cntValue = 0;
-                    cntValue = _myParser.GetRepeats(decXPath);
+                    int cntValue = _myParser.GetRepeats(decXPath);
                     dtRow = dtVErrors.NewRow();
                     try
                     {
@@ -536,7 +518,6 @@ namespace CancerCDAValidationTool
                             }
                             dtRow["Data Element"] = item.Label;
                             dtRow["XPath"] = item.XPATH;
-                            arrMessage = string.Empty;
                             arrMessage = aErrorMessageParts[0];
                             arrMessage = arrMessage.Substring(20);
                             arrMessage = item.Label + " " + arrMessage;
@@ -559,7 +540,6 @@ namespace CancerCDAValidationTool
                                 {
                                     dtRow["Data Element"] = item.Label;
                                     dtRow["XPath"] = item.XPATH;
-                                    arrMessage = string.Empty;
                                     arrMessage = aErrorMessageParts[0];
                                     arrMessage = arrMessage.Substring(20);
                                     arrMessage = item.Label + " " + arrMessage;
@@ -572,7 +552,6 @@ namespace CancerCDAValidationTool
                                 {
                                     dtRow["Data Element"] = item.Label;
                                     dtRow["XPath"] = item.XPATH;
-                                    arrMessage = string.Empty;
                                     arrMessage = aErrorMessageParts[0];
                                     arrMessage = arrMessage.Substring(20);
                                     arrMessage = item.Label + " " + arrMessage;
@@ -622,11 +601,8 @@ namespace CancerCDAValidationTool
                 // *********************************SSN***************************************
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsSSNF)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    XPath = string.Empty;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
                     XPath = item.XPATH;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(XPath, "urn");
                     int ssnRepeats = 0;
                     string ssnFormattedPattern = "^(?!000)([0-6]\\d{2}|7([0-6]\\d|7[012]))([ -]?)(?!00)\\d\\d\\3(?!0000)\\d{4}$";
@@ -714,12 +690,9 @@ namespace CancerCDAValidationTool
                     bool isAttribute = false;
                     bool isDateValid = false;
                     item = (CDAMapTable)entry.Value;
-                    XPath = string.Empty;
                     XPath = item.XPATH;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(XPath, "urn");
-                    int cntValue = 0;
-                    cntValue = _myParser.GetRepeats(decXPath);
+                    int cntValue = _myParser.GetRepeats(decXPath);
 
                     if (cntValue > 0)
                     {
@@ -781,15 +754,12 @@ namespace CancerCDAValidationTool
                 lastIndexParent = 0;
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsWTEF)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    string strTemp = string.Empty;
-                    strTemp = item.XPATH;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
+                    string strTemp = item.XPATH;
                     lastIndexXPath = strTemp.Length;
                     lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
                     int cntDecX = 0;
                     arrMessage = string.Empty;
@@ -836,7 +806,6 @@ namespace CancerCDAValidationTool
                         if (hasTranslation == false)
                         {
                             decXPath = _myParser.DecorateXPathWithNameSpace(decXPath, "urn");
-                            cntDecX = 0;
                             cntDecX = _myParser.GetRepeats(decXPath);
                             if (cntDecX == 0)
                             {
@@ -883,7 +852,6 @@ namespace CancerCDAValidationTool
                                                     dtRow["XPath"] = item.XPATH;
                                                     if (item.ErrorMessage.IndexOf('|') != -1)
                                                     {
-                                                        aMessageParts = null;
                                                         aMessageParts = item.ErrorMessage.Split('|');
                                                         arrMessage = aMessageParts[1];
                                                         arrMessage = arrMessage.Substring(15);
@@ -927,20 +895,16 @@ namespace CancerCDAValidationTool
                 //**********************************Critical Dates******************************************
                 foreach (System.Collections.DictionaryEntry entry in htCriticalMissingElementsNFDF)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    string strTemp = string.Empty;
-                    strTemp = item.XPATH;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
+                    string strTemp = item.XPATH;
                     lastIndexXPath = strTemp.Length;
                     lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
                     bool isDateValid = false;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
                     int cntValue = 0;
                     arrMessage = string.Empty;
-                    aMessageParts = null;
                     aMessageParts = item.ErrorMessage.Split('|');
                     arrMessage = aMessageParts[2];
                     try
@@ -1016,20 +980,16 @@ namespace CancerCDAValidationTool
                 //**********************************Required Dates******************************************
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsDF)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    string strTemp = string.Empty;
-                    strTemp = item.XPATH;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
+                    string strTemp = item.XPATH;
                     lastIndexXPath = strTemp.Length;
                     lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
                     bool isDateValid = false;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
                     int cntValue = 0;
                     arrMessage = string.Empty;
-                    aMessageParts = null;
                     aMessageParts = item.ErrorMessage.Split('|');
                     arrMessage = aMessageParts[1];
                     try
@@ -1094,15 +1054,12 @@ namespace CancerCDAValidationTool
                 // ***************************************Missing required fields***************************************
                 foreach (System.Collections.DictionaryEntry entry in htMissingElements)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    string strTemp = string.Empty;
-                    strTemp = item.XPATH;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
+                    string strTemp = item.XPATH;
                     lastIndexXPath = strTemp.Length;
                     lastIndexXPath--;
                     lastIndexParent = strTemp.LastIndexOf('/');
                     bool isAttribute = false;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
                     int cntDecX = 0;
                     if (item.ID == "238" || item.ID == "239" || item.ID == "422")
@@ -1154,7 +1111,6 @@ namespace CancerCDAValidationTool
                                     }
 
                                     decXPath = _myParser.DecorateXPathWithNameSpace(decXPath, "urn");
-                                    cntDecX = 0;
                                     cntDecX = _myParser.GetRepeats(decXPath);
                                     if (cntDecX == 0)
                                     {
@@ -1176,7 +1132,6 @@ namespace CancerCDAValidationTool
                                             dtNullRow = dtVErrors.NewRow();
                                             dtNullRow["Data Element"] = item.Label;
                                             dtNullRow["XPath"] = item.XPATH;
-                                            aMessageParts = null;
                                             aMessageParts = item.ErrorMessage.Split('|');
                                             arrMessage = aMessageParts[1];
                                             arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
@@ -1206,7 +1161,6 @@ namespace CancerCDAValidationTool
                                             dtNullRow = dtVErrors.NewRow();
                                             dtNullRow["Data Element"] = item.Label;
                                             dtNullRow["XPath"] = item.XPATH;
-                                            aMessageParts = null;
                                             aMessageParts = item.ErrorMessage.Split('|');
                                             arrMessage = aMessageParts[1];
                                             arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
@@ -1274,7 +1228,6 @@ namespace CancerCDAValidationTool
                                             dtNullRow = dtVErrors.NewRow();
                                             dtNullRow["Data Element"] = item.Label;
                                             dtNullRow["XPath"] = item.XPATH;
-                                            aMessageParts = null;
                                             aMessageParts = item.ErrorMessage.Split('|');
                                             arrMessage = aMessageParts[1];
                                             arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
@@ -1334,7 +1287,6 @@ namespace CancerCDAValidationTool
                                         dtNullRow = dtVErrors.NewRow();
                                         dtNullRow["Data Element"] = item.Label;
                                         dtNullRow["XPath"] = item.XPATH;
-                                        aMessageParts = null;
                                         aMessageParts = item.ErrorMessage.Split('|');
                                         arrMessage = aMessageParts[1];
                                         arrMessage = arrMessage.Trim().Substring(0, arrMessage.Length - 19);
@@ -1360,17 +1312,14 @@ namespace CancerCDAValidationTool
                 providerValue = string.Empty;
                 foreach (System.Collections.DictionaryEntry entry in htCheckElements)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    string strTemp = string.Empty;
-                    strTemp = item.XPATH;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
+                    string strTemp = item.XPATH;
                     arrMessage = string.Empty;
                     int cntValue = 0;
                     try
                     {
                         if (item.ID == "238" || item.ID == "239" || item.ID == "422")
                         {
-                            decXPath = string.Empty;
                             decXPath = _myParser.DecorateXPathWithNameSpace(strTemp, "urn");
                             cntValue = _myParser.GetRepeats(decXPath);
                             if (cntValue == 0)
@@ -1421,8 +1370,7 @@ namespace CancerCDAValidationTool
                     string[] aValueSet = null;
                     string[] aCodes = null;
                     System.Collections.Hashtable htValueSets = null;
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
                     sLabel = item.Label;
                     labelValidation = item.LabelValidation;
                     itemPath = item.XPATH;
@@ -1463,13 +1411,11 @@ namespace CancerCDAValidationTool
                         {
                             if (item.ErrorMessage.IndexOf('|') != -1)
                             {
-                                aMessageParts = null;
                                 aMessageParts = item.ErrorMessage.Split('|');
                             }
                             aLabel = labelValidation.Split('|');
                             if (aLabel[0].Length > 0)
                             {
-                                decXPath = string.Empty;
                                 decXPath = _myParser.DecorateXPathWithNameSpace(itemPath, "urn");
                                 codePath = string.Empty;
                                 codePath = itemPath.Substring(0, itemPath.Length - 6);
@@ -1617,7 +1563,6 @@ namespace CancerCDAValidationTool
                                                     }
                                                     else if (item.ValidValues.IndexOf('|') != -1)
                                                     {
-                                                        aPair = null;
                                                         aPair = item.ValidValues.Split('|');
                                                         if (aPair[0].ToString() == codeSystem)
                                                         {
@@ -1753,7 +1698,6 @@ namespace CancerCDAValidationTool
                             decXPath = string.Empty;
                             decXPath = itemPath.Substring(0, itemPath.Length - 6);
                             decXPath = _myParser.DecorateXPathWithNameSpace(decXPath, "urn");
-                            cntValue = 0;
                             cntValue = _myParser.GetRepeats(decXPath);
                             if (cntValue > 0)
                             {
@@ -1910,21 +1854,18 @@ namespace CancerCDAValidationTool
                     string codePath = string.Empty;
                     string parentPath = string.Empty;
                     string nullPath = string.Empty;
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
                     sLabel = item.Label;
                     labelValidation = item.LabelValidation;
                     itemPath = item.XPATH;
                     int cntValue = 0;
                     string validTable = string.Empty;
                     string codeSystemName = string.Empty;
-                    dtCodeRow = null;
                     dtCodeRow = dtVErrors.NewRow();
                     bValue = true;
                     aLabel = labelValidation.Split('|');
                     if (aLabel[0].Length > 0)
                     {
-                        decXPath = string.Empty;
                         decXPath = _myParser.DecorateXPathWithNameSpace(itemPath, "urn");
                         codePath = string.Empty;
                         codePath = itemPath.Substring(0, itemPath.Length - 6);
@@ -2056,16 +1997,12 @@ namespace CancerCDAValidationTool
                 foreach (System.Collections.DictionaryEntry entry in htMissingElementsCDAWtV)
                 {
                     string codeSystem = string.Empty;
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    XPath = string.Empty;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
                     XPath = item.XPATH;
                     bool isCodeSystemFound = false;
                     string[] aOIDPair = null;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(XPath, "urn");
-                    int cntValue = 0;
-                    cntValue = _myParser.GetRepeats(decXPath);
+                    int cntValue = _myParser.GetRepeats(decXPath);
                     arrMessage = string.Empty;
                     try
                     {
@@ -2131,14 +2068,10 @@ namespace CancerCDAValidationTool
                 // *********************************Validate Value Set***************************************
                 foreach (System.Collections.DictionaryEntry entry in htInvalidValueElements)
                 {
-                    CDAMapTable item = new CDAMapTable();
-                    item = (CDAMapTable)entry.Value;
-                    XPath = string.Empty;
+                    CDAMapTable item = (CDAMapTable)entry.Value;
                     XPath = item.XPATH;
-                    decXPath = string.Empty;
                     decXPath = _myParser.DecorateXPathWithNameSpace(XPath, "urn");
-                    int cntValue = 0;
-                    cntValue = _myParser.GetRepeats(decXPath);
+                    int cntValue = _myParser.GetRepeats(decXPath);
                     dtRow = dtVErrors.NewRow();
                     arrMessage = string.Empty;
                     try
@@ -2164,7 +2097,6 @@ namespace CancerCDAValidationTool
                                                 dtRow["XPath"] = item.XPATH;
                                                 if (item.ErrorMessage.IndexOf('|') != -1)
                                                 {
-                                                    aMessageParts = null;
                                                     aMessageParts = item.ErrorMessage.Split('|');
                                                     arrMessage = aMessageParts[1];
                                                     arrMessage = arrMessage.Substring(15);

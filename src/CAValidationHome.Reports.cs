@@ -58,7 +58,6 @@ namespace CancerCDAValidationTool
                 foreach (string s in alProcessedWithErrors)
                 {
                     filePath = string.Empty;
-                    fileName = string.Empty;
                     fileName = System.IO.Path.GetFileName(s);
                     filePath = System.IO.Path.Combine(_folderErrors, fileName);
                     // The copy comes first, so the original is only deleted once its copy exists.
@@ -86,7 +85,6 @@ namespace CancerCDAValidationTool
                 foreach (string s in alProcessedWithWarnings)
                 {
                     filePath = string.Empty;
-                    fileName = string.Empty;
                     fileName = System.IO.Path.GetFileName(s);
                     filePath = System.IO.Path.Combine(_folderWarnings, fileName);
                     System.IO.File.Copy(s, filePath, true);
@@ -109,7 +107,6 @@ namespace CancerCDAValidationTool
                 foreach (string s in alProcessedNoErrors)
                 {
                     filePath = string.Empty;
-                    fileName = string.Empty;
                     fileName = System.IO.Path.GetFileName(s);
                     filePath = System.IO.Path.Combine(_folderNoErrors, fileName);
                     System.IO.File.Copy(s, filePath, true);
@@ -182,7 +179,6 @@ namespace CancerCDAValidationTool
                 // The namespace prefix is added only after the path is built, so the appended step
                 // gets it too.
                 nullFlavorXpath = _myParser.DecorateXPathWithNameSpace(nullFlavorXpath, "urn");
-                i = 0;
                 i = _myParser.GetRepeats(nullFlavorXpath);
                 if (i == 0)
                 {
