@@ -284,7 +284,7 @@ namespace CancerCDAValidationTool
                             }
                             else
                             {
-                                Match m = (Regex.Match(dataCol, patternNPI.ToString()));
+                                Match m = (Regex.Match(dataCol, patternNPI));
                                 if (m.Success)
                                 {
                                 }
@@ -342,7 +342,7 @@ namespace CancerCDAValidationTool
                                 }
                                 else
                                 {
-                                    Match m = (Regex.Match(dataCol, patternNPI.ToString()));
+                                    Match m = (Regex.Match(dataCol, patternNPI));
                                     if (m.Success)
                                     {
                                     }
@@ -514,7 +514,7 @@ namespace CancerCDAValidationTool
                                     }
                                     else
                                     {
-                                        Match m = (Regex.Match(dataCol, patternNPI.ToString()));
+                                        Match m = (Regex.Match(dataCol, patternNPI));
                                         if (m.Success)
                                         {
                                         }
@@ -818,14 +818,14 @@ namespace CancerCDAValidationTool
                                 }
                                 else
                                 {
-                                    Match m = (Regex.Match(dataCol, patternSSN.ToString()));
+                                    Match m = (Regex.Match(dataCol, patternSSN));
 
                                     if (m.Success)
                                     {
                                     }
                                     else
                                     {
-                                        m = (Regex.Match(dataCol, patternSimple.ToString()));
+                                        m = (Regex.Match(dataCol, patternSimple));
                                         if (m.Success)
                                         { }
                                         else
@@ -2171,7 +2171,7 @@ namespace CancerCDAValidationTool
                                                             if (codeValues[i - 1].ToString().Length == 5)
                                                             {
                                                                 string patternCode = @"^[a-zA-Z][0-9]{4}$";
-                                                                Match m = Regex.Match(codeValues[i - 1].ToString(), patternCode.ToString());
+                                                                Match m = Regex.Match(codeValues[i - 1].ToString(), patternCode);
                                                                 if (m.Success)
                                                                 {
                                                                 }
@@ -2298,7 +2298,7 @@ namespace CancerCDAValidationTool
                                                             else if (codeValues[i - 1].ToString().Length == 8)
                                                             {
                                                                 string patternCode = @"^[a-zA-Z][0-9]{4}-[a-zA-Z0-9]{2}$";
-                                                                Match m = Regex.Match(codeValues[i - 1].ToString(), patternCode.ToString());
+                                                                Match m = Regex.Match(codeValues[i - 1].ToString(), patternCode);
                                                                 if (m.Success)
                                                                 {
                                                                 }
@@ -2410,7 +2410,7 @@ namespace CancerCDAValidationTool
                                                             if (codeValues[i - 1].ToString().Length == 5)
                                                             {
                                                                 string patternCode = @"^\d{5}$";
-                                                                Match m = Regex.Match(codeValues[i - 1].ToString(), patternCode.ToString());
+                                                                Match m = Regex.Match(codeValues[i - 1].ToString(), patternCode);
                                                                 if (m.Success)
                                                                 {
                                                                 }
@@ -2439,7 +2439,7 @@ namespace CancerCDAValidationTool
                                                             else if (codeValues[i - 1].ToString().Length == 8)
                                                             {
                                                                 string patternCode = @"^\d{5}-\d{2}$";
-                                                                Match m = Regex.Match(codeValues[i - 1].ToString(), patternCode.ToString());
+                                                                Match m = Regex.Match(codeValues[i - 1].ToString(), patternCode);
                                                                 if (m.Success)
                                                                 {
                                                                 }

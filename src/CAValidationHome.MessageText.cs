@@ -180,7 +180,7 @@ namespace CancerCDAValidationTool
                         sValue = _myParser.GetValue(decXPath, cntValue);
                         if (sValue != "" && sValue.Length > 0)
                         {
-                            Match xMatch = Regex.Match(sValue, regexNPI.ToString());
+                            Match xMatch = Regex.Match(sValue, regexNPI);
                             if (xMatch.Success)
                             {
                                 //good
@@ -252,7 +252,7 @@ namespace CancerCDAValidationTool
                         }
                         else
                         {
-                            Match xMatch = Regex.Match(sValue, regexNPI.ToString());
+                            Match xMatch = Regex.Match(sValue, regexNPI);
                             if (xMatch.Success)
                             {
                                 //good
@@ -327,7 +327,7 @@ namespace CancerCDAValidationTool
                                     htCheckNPIElements.Clear();
                                     isPhysicianNPIFound = true;
                                 }
-                                Match mat1 = Regex.Match(sValue, regexNPI.ToString());
+                                Match mat1 = Regex.Match(sValue, regexNPI);
                                 if (mat1.Success)
                                 {
                                     //good
@@ -379,7 +379,7 @@ namespace CancerCDAValidationTool
                                     }
 
                                     //Checking Value for NPI Numbers now.
-                                    Match mat1 = Regex.Match(sValue, regexNPI.ToString());
+                                    Match mat1 = Regex.Match(sValue, regexNPI);
                                     if (mat1.Success)
                                     {
                                         //good
@@ -652,14 +652,14 @@ namespace CancerCDAValidationTool
                                 }
                                 else
                                 {
-                                    Match mat2 = Regex.Match(sValue, ssnFormattedPattern.ToString());
+                                    Match mat2 = Regex.Match(sValue, ssnFormattedPattern);
                                     if (mat2.Success)
                                     {
                                         //good
                                     }
                                     else
                                     {
-                                        mat2 = Regex.Match(sValue, ssnPattern.ToString());
+                                        mat2 = Regex.Match(sValue, ssnPattern);
                                         if (mat2.Success)
                                         {
                                             //good
@@ -1473,7 +1473,7 @@ namespace CancerCDAValidationTool
                                                         if (aCodes[k - 1].ToString().Length == 5)
                                                         {
                                                             string regexCode = "^[a-zA-Z][0-9]{4}$";
-                                                            Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode.ToString());
+                                                            Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode);
                                                             if (codeMatch.Success == false)
                                                             {
                                                                 AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
@@ -1482,7 +1482,7 @@ namespace CancerCDAValidationTool
                                                         else if (aCodes[k - 1].ToString().Length == 8)
                                                         {
                                                             string regexCode = "^[a-zA-Z][0-9]{4}-[a-zA-Z0-9]{2}$";
-                                                            Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode.ToString());
+                                                            Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode);
                                                             if (codeMatch.Success == false)
                                                             {
                                                                 AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
@@ -1501,7 +1501,7 @@ namespace CancerCDAValidationTool
                                                         if (aCodes[k - 1].ToString().Length == 5)
                                                         {
                                                             string regexCode = "^\\d{5}$";
-                                                            Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode.ToString());
+                                                            Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode);
                                                             if (codeMatch.Success == false)
                                                             {
                                                                 AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);
@@ -1510,7 +1510,7 @@ namespace CancerCDAValidationTool
                                                         else if (aCodes[k - 1].ToString().Length == 8)
                                                         {
                                                             string regexCode = "^\\d{5}-\\d{2}$";
-                                                            Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode.ToString());
+                                                            Match codeMatch = Regex.Match(aCodes[k - 1].ToString(), regexCode);
                                                             if (codeMatch.Success == false)
                                                             {
                                                                 AddInvalidValueRow(dtVErrors, aLabel[1].ToString(), BuildCodeSystemMessage(aMessageParts[1].ToString(), aCodes[k - 1].ToString(), codeSystem), rowXPath);

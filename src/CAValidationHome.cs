@@ -215,9 +215,9 @@ namespace CancerCDAValidationTool
                         {
                             // Paths already in the list are skipped, so repeated picks across
                             // dialog sessions add each file once.
-                            if (!listFiles.Items.Contains(file.ToString()))
+                            if (!listFiles.Items.Contains(file))
                             {
-                                listFiles.Items.Add(file.ToString());  
+                                listFiles.Items.Add(file);  
                             }
                         }    
 
