@@ -141,7 +141,7 @@ namespace CancerCDAValidationTool
                 string telecomValue, telecomUseValue, telecomExtraValue;
                 int totalErrors;
 
-                #region Categorize CDAMapTables Retreived from Database
+                #region Categorize CDAMapTables Retrieved from Database
 
                 foreach (CDAMapTable cdaMapObj in alXPath)
                 {

@@ -75,10 +75,10 @@ namespace CancerCDAValidationTool
             InitializeComponent();
             // Called after InitializeComponent because it uses the controls that method creates.
             // Checking radioUploadFile also raises its CheckedChanged handler.
-            Form1_Load();
+            CAValidationHome_Load();
         }
 
-        private void Form1_Load()
+        private void CAValidationHome_Load()
         {
             radioUploadFile.Checked = true;
             listFiles.Visible = true;

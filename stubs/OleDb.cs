@@ -4,7 +4,6 @@
 // Cancer_Validation.sql) beside the program is loaded into an in-memory SQLite database, once per
 // process, and the commands run there.
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Text.RegularExpressions;
 using Mono.Data.Sqlite;
